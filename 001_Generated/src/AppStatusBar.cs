@@ -1,0 +1,11 @@
+using Hotfire;
+using UnityEngine;
+using static UITool;
+
+/// <summary>
+/// Declares no members, so attaching it to a GameObject adds no behaviour.
+/// </summary>
+public class AppStatusBar : MonoBehaviour
+{
+
+}
