@@ -85,7 +85,7 @@ public class AndroidUpdateUI : MonoBehaviour {
                 string ss = (slider.value * 100).ToString("0.0") + "%";
                 protressText.text = ss;
                 if (error) {
-                    LocalController.ShowPopUp("连接失败，重新连接", SureUpdate);
+                    LocalController.ShowPopUp("连接失败，重新连接", SureUpdate, null);
                     trigger = true;
                 }
                 if (Time.time - lastRecordTime > 1) {

@@ -1,6 +1,4 @@
-using Hotfire;
 using UnityEngine;
-using static UITool;
 
 /// <summary>
 /// Declares no members, so attaching it to a GameObject adds no behaviour.

@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.IO;
-using BestHTTP.WebSocket;
-using DG.Tweening;
 using ILRuntime.Runtime.Enviorment;
 using ILRuntime.Runtime.Generated;
 using ILRuntime.Runtime.Intepreter;

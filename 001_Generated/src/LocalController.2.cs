@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.Networking;
 using System.IO;
 using UnityEngine.UI;
-using DG.Tweening;
 using System;
 
 public class UpdateAsset : MonoBehaviour
@@ -42,10 +41,12 @@ public class UpdateAsset : MonoBehaviour
     int nowload = 0;
     bool haveError = false;
 
+    public static string serverAddress = "https://assets.example";
+
     void InitUpdatePath()
     {
-        SVpath1 = "https://assets.example";
-        SVpath2 = "https://assets.example";
+        SVpath1 = serverAddress;
+        SVpath2 = serverAddress;
     }
 
     public IEnumerator Init()

@@ -44,6 +44,21 @@ namespace ILRuntime.Runtime.Generated
             ((FileVersionInfo)o).Size = (System.Int64)v;
         }
 
+        static StackObject* CopyToStack_Size_0(ref object o, ILIntepreter __intp, StackObject* __ret, IList<object> __mStack)
+        {
+            var result_of_this_method = ((FileVersionInfo)o).Size;
+            __ret->ObjectType = ObjectTypes.Long;
+            *(long*)&__ret->Value = result_of_this_method;
+            return __ret + 1;
+        }
+
+        static StackObject* AssignFromStack_Size_0(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
+        {
+            System.Int64 @Size = *(long*)&ptr_of_this_method->Value;
+            ((FileVersionInfo)o).Size = @Size;
+            return ptr_of_this_method;
+        }
+
         static object get_MD5_1(ref object o)
         {
             return ((FileVersionInfo)o).MD5;

@@ -7,8 +7,6 @@ using ILRuntime.Runtime.Stack;
 using ILRuntime.CLR.TypeSystem;
 using ILRuntime.CLR.Utils;
 using System.Reflection;
-using Common;
-using Common.UI;
 
 namespace ILRuntime.Runtime.Generated
 {
@@ -370,7 +368,7 @@ namespace ILRuntime.Runtime.Generated
         static StackObject* AssignFromStack_updateAsset_5(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
         {
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
-            Common.UpdateAsset @updateAsset = (Common.UpdateAsset)typeof(Common.UpdateAsset).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            UpdateAsset @updateAsset = (UpdateAsset)typeof(UpdateAsset).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
             ((GameManager)o).updateAsset = updateAsset;
             return ptr_of_this_method;
         }
@@ -450,7 +448,7 @@ namespace ILRuntime.Runtime.Generated
         static StackObject* AssignFromStack_Helper_8(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
         {
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
-            Common.DebugHelper @Helper = (Common.DebugHelper)typeof(Common.DebugHelper).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            DebugHelper @Helper = (DebugHelper)typeof(DebugHelper).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
             ((GameManager)o).Helper = Helper;
             return ptr_of_this_method;
         }
@@ -499,7 +497,7 @@ namespace ILRuntime.Runtime.Generated
         static StackObject* AssignFromStack_phoneType_10(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
         {
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
-            Common.PhoneType @phoneType = (Common.PhoneType)typeof(Common.PhoneType).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            PhoneType @phoneType = (PhoneType)typeof(PhoneType).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
             ((GameManager)o).phoneType = phoneType;
             return ptr_of_this_method;
         }

@@ -119,6 +119,21 @@ namespace ILRuntime.Runtime.Generated
             return ILIntepreter.PushObject(ret, __mStack, operation, false);
         }
 
+        private static unsafe StackObject* get_downloadedBytes_5(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            AppDomain domain = __intp.AppDomain;
+            StackObject* ret = ILIntepreter.Minus(__esp, 1);
+
+            StackObject* arg = ILIntepreter.Minus(__esp, 1);
+            UnityWebRequest request = (UnityWebRequest)typeof(UnityWebRequest).CheckCLRTypes(StackObject.ToObject(arg, domain, __mStack));
+            __intp.Free(arg);
+
+            ulong downloadedBytes = request.downloadedBytes;
+            ret->ObjectType = ObjectTypes.Long;
+            *(ulong*)&ret->Value = downloadedBytes;
+            return ret + 1;
+        }
+
         private static unsafe StackObject* get_error_3(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
         {
             AppDomain domain = __intp.AppDomain;

@@ -1,0 +1,9 @@
+/// <summary>
+/// Side MyGrideUpdate lays its items out from.
+/// </summary>
+public enum Direction
+{
+    leftToRinght,
+    rightToLeft,
+    Center
+}

@@ -1,0 +1,344 @@
+// Stand-in for the Unity engine's web requests (WWW, WWWForm, UnityEngine.Networking), for running the project's scripts outside Unity.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine.Networking;
+
+namespace UnityEngine
+{
+    /// <summary>The old download object: starts at once; coroutines wait on it until it is done.</summary>
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        readonly Transfer transfer;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            transfer = Transfer.Start(url, "GET", null, null, null, 0, true);
+        }
+
+        public string url { get; }
+        public bool isDone => transfer.done;
+        public string error => transfer.done ? transfer.error : null;
+        public byte[] bytes => transfer.done ? transfer.data : Array.Empty<byte>();
+        public string text => Encoding.UTF8.GetString(bytes);
+        public float progress => transfer.Progress;
+        public int bytesDownloaded => (int)Interlocked.Read(ref transfer.received);
+        public override bool keepWaiting => !transfer.done;
+
+        /// <summary>A new texture decoded from the bytes each time; not an image gives Unity's 8x8 placeholder.</summary>
+        public Texture2D texture
+        {
+            get
+            {
+                var tex = new Texture2D(2, 2);
+                if (!tex.LoadImage(bytes)) tex = new Texture2D(8, 8);
+                return tex;
+            }
+        }
+
+        /// <summary>Nothing plays audio here: an empty clip.</summary>
+        public AudioClip GetAudioClip() => new AudioClip();
+
+        public void Dispose() => transfer.Abort();
+    }
+
+    /// <summary>A sound; nothing plays here, so a clip holds nothing.</summary>
+    public sealed class AudioClip : Object
+    {
+        internal AudioClip() { }
+    }
+
+    /// <summary>Form fields for a POST, sent url-encoded.</summary>
+    public class WWWForm
+    {
+        readonly StringBuilder body = new StringBuilder();
+
+        public void AddField(string fieldName, string value)
+        {
+            if (body.Length > 0) body.Append('&');
+            body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
+        }
+
+        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
+
+        public byte[] data => Encoding.UTF8.GetBytes(body.ToString());
+
+        public Dictionary<string, string> headers =>
+            new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    public class UnityWebRequest : IDisposable
+    {
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+
+        readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        byte[] uploadData;
+        string uploadType;
+        Transfer transfer;
+
+        public UnityWebRequest() : this(null, "GET") { }
+        public UnityWebRequest(string url) : this(url, "GET") { }
+        public UnityWebRequest(string url, string method)
+        {
+            this.url = url;
+            this.method = method;
+        }
+
+        public string url { get; set; }
+        public string method { get; set; }
+        /// <summary>Seconds for the whole request; 0 means no limit.</summary>
+        public int timeout { get; set; }
+        public DownloadHandler downloadHandler { get; set; }
+
+        public static UnityWebRequest Post(string uri, WWWForm form)
+        {
+            var request = new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer() };
+            request.uploadData = form.data;
+            request.uploadType = form.headers["Content-Type"];
+            return request;
+        }
+
+        public void SetRequestHeader(string name, string value) => requestHeaders[name] = value;
+
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            if (transfer != null) throw new InvalidOperationException("UnityWebRequest has already been sent; its state cannot be altered");
+            var handler = downloadHandler;
+            transfer = Transfer.Start(url, method, requestHeaders, uploadData, uploadType, timeout, handler != null,
+                t => handler?.Complete(t.data));
+            return new UnityWebRequestAsyncOperation(this);
+        }
+
+        public bool isDone => transfer != null && transfer.done;
+        public string error => isDone ? transfer.error : null;
+
+        public Result result
+        {
+            get
+            {
+                if (!isDone) return Result.InProgress;
+                if (transfer.error == null) return Result.Success;
+                return transfer.responseCode >= 400 ? Result.ProtocolError : Result.ConnectionError;
+            }
+        }
+
+        /// <summary>-1 before sending; received / Content-Length while running (0 when the length is unknown); 1 when done.</summary>
+        public float downloadProgress => transfer == null ? -1f : transfer.Progress;
+        public ulong downloadedBytes => transfer == null ? 0UL : (ulong)Interlocked.Read(ref transfer.received);
+        public long responseCode => transfer == null ? 0 : transfer.responseCode;
+
+        public string GetResponseHeader(string name)
+        {
+            if (transfer == null) return null;
+            lock (transfer.responseHeaders) return transfer.responseHeaders.TryGetValue(name, out var v) ? v : null;
+        }
+
+        public void Abort() => transfer?.Abort();
+        public void Dispose() => transfer?.Abort();
+    }
+
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; }
+
+        public UnityWebRequest webRequest { get; }
+        public override bool isDone => webRequest.isDone;
+        public override float progress => webRequest.isDone ? 1f : Math.Max(0f, webRequest.downloadProgress);
+    }
+
+    /// <summary>Receives the body of a request.</summary>
+    public class DownloadHandler : IDisposable
+    {
+        byte[] received = Array.Empty<byte>();
+
+        public byte[] data => GetData();
+        /// <summary>The body as UTF-8; a byte-order mark stays as the first character.</summary>
+        public string text => GetText();
+        public bool isDone { get; private set; }
+
+        protected virtual byte[] GetData() => received;
+        protected virtual string GetText() => Encoding.UTF8.GetString(GetData() ?? Array.Empty<byte>());
+
+        internal void Complete(byte[] body)
+        {
+            received = body ?? Array.Empty<byte>();
+            isDone = true;
+        }
+
+        public virtual void Dispose() { }
+    }
+
+    /// <summary>Keeps the whole body in memory.</summary>
+    public sealed class DownloadHandlerBuffer : DownloadHandler
+    {
+    }
+
+    /// <summary>
+    /// One real request on a background task: http(s) through a shared HttpClient, file:// and plain absolute
+    /// paths through File IO, jar:file://archive!/entry from a zip. Error text on failure or HTTP status 400
+    /// and above; the data is then empty.
+    /// </summary>
+    sealed class Transfer
+    {
+        static readonly HttpClient http = new HttpClient(new SocketsHttpHandler { AllowAutoRedirect = true })
+        {
+            Timeout = Timeout.InfiniteTimeSpan
+        };
+
+        readonly CancellationTokenSource cancel = new CancellationTokenSource();
+        volatile bool aborted;
+        internal volatile bool done;
+        internal string error;
+        internal long responseCode;
+        internal long received;
+        internal long expected = -1;
+        internal byte[] data = Array.Empty<byte>();
+        internal readonly Dictionary<string, string> responseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+        internal float Progress
+        {
+            get
+            {
+                if (done) return 1f;
+                long total = Interlocked.Read(ref expected);
+                return total > 0 ? Math.Min(1f, Interlocked.Read(ref received) / (float)total) : 0f;
+            }
+        }
+
+        internal static Transfer Start(string url, string method, Dictionary<string, string> headers, byte[] body,
+            string bodyType, int timeoutSeconds, bool keepData, Action<Transfer> finished = null)
+        {
+            var t = new Transfer();
+            var headerCopy = headers == null ? new Dictionary<string, string>() : new Dictionary<string, string>(headers);
+            if (timeoutSeconds > 0) t.cancel.CancelAfter(TimeSpan.FromSeconds(timeoutSeconds));
+            Task.Run(async () =>
+            {
+                byte[] result = Array.Empty<byte>();
+                try
+                {
+                    result = await t.Fetch(url ?? "", method ?? "GET", headerCopy, body, bodyType, keepData);
+                }
+                catch (OperationCanceledException)
+                {
+                    t.error = t.aborted ? "Request aborted" : "Request timeout";
+                }
+                catch (HttpRequestException e)
+                {
+                    t.error = "Cannot connect to destination host (" + e.Message + ")";
+                }
+                catch (Exception e)
+                {
+                    t.error = e.Message;
+                }
+                t.data = t.error == null ? result : Array.Empty<byte>();
+                try { finished?.Invoke(t); }
+                finally { t.done = true; }
+            });
+            return t;
+        }
+
+        internal void Abort()
+        {
+            if (done) return;
+            aborted = true;
+            cancel.Cancel();
+        }
+
+        async Task<byte[]> Fetch(string url, string method, Dictionary<string, string> headers, byte[] body, string bodyType, bool keepData)
+        {
+            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+                return await FetchHttp(url, method, headers, body, bodyType, keepData);
+            if (url.StartsWith("jar:file://", StringComparison.OrdinalIgnoreCase))
+                return FromJar(url.Substring("jar:file://".Length));
+            if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+                return FromFile(url.Substring("file://".Length));
+            if (url.Length > 0 && !url.Contains("://") && Path.IsPathRooted(url))
+                return FromFile(url);
+            throw new Exception("Cannot resolve destination host: unsupported URL '" + url + "'");
+        }
+
+        async Task<byte[]> FetchHttp(string url, string method, Dictionary<string, string> headers, byte[] body, string bodyType, bool keepData)
+        {
+            using var request = new HttpRequestMessage(new HttpMethod(method), url);
+            if (body != null)
+            {
+                request.Content = new ByteArrayContent(body);
+                if (bodyType != null) request.Content.Headers.ContentType = MediaTypeHeaderValue.Parse(bodyType);
+            }
+            foreach (var pair in headers)
+                if (!request.Headers.TryAddWithoutValidation(pair.Key, pair.Value))
+                    request.Content?.Headers.TryAddWithoutValidation(pair.Key, pair.Value);
+
+            using var response = await http.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, cancel.Token);
+            responseCode = (long)response.StatusCode;
+            lock (responseHeaders)
+            {
+                foreach (var h in response.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
+                foreach (var h in response.Content.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
+            }
+            Interlocked.Exchange(ref expected, response.Content.Headers.ContentLength ?? -1);
+
+            var kept = new MemoryStream();
+            using (var stream = await response.Content.ReadAsStreamAsync(cancel.Token))
+            {
+                var buffer = new byte[64 * 1024];
+                int n;
+                while ((n = await stream.ReadAsync(buffer, 0, buffer.Length, cancel.Token)) > 0)
+                {
+                    if (keepData) kept.Write(buffer, 0, n);
+                    Interlocked.Add(ref received, n);
+                }
+            }
+            if (responseCode >= 400)
+                error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+            return kept.ToArray();
+        }
+
+        byte[] FromFile(string path)
+        {
+            if (!File.Exists(path))
+            {
+                var unescaped = Uri.UnescapeDataString(path);
+                if (File.Exists(unescaped)) path = unescaped;
+                else throw new Exception("Cannot connect to destination host: no file " + path);
+            }
+            var bytes = File.ReadAllBytes(path);
+            Interlocked.Exchange(ref expected, bytes.Length);
+            Interlocked.Exchange(ref received, bytes.Length);
+            responseCode = 200;
+            return bytes;
+        }
+
+        /// <summary>archive!/entry: an entry of a zip file (an APK's assets).</summary>
+        byte[] FromJar(string path)
+        {
+            int bang = path.IndexOf('!');
+            if (bang < 0) throw new Exception("Cannot connect to destination host: no '!' in jar URL " + path);
+            string archive = path.Substring(0, bang);
+            string entryName = path.Substring(bang + 1).Replace('\\', '/');
+            while (entryName.Contains("//")) entryName = entryName.Replace("//", "/");
+            entryName = entryName.TrimStart('/');
+            if (!File.Exists(archive)) throw new Exception("Cannot connect to destination host: no archive " + archive);
+            using var zip = ZipFile.OpenRead(archive);
+            var entry = zip.GetEntry(entryName) ?? throw new Exception("Cannot connect to destination host: no entry " + entryName + " in " + archive);
+            using var stream = entry.Open();
+            var kept = new MemoryStream();
+            stream.CopyTo(kept);
+            var bytes = kept.ToArray();
+            Interlocked.Exchange(ref expected, bytes.Length);
+            Interlocked.Exchange(ref received, bytes.Length);
+            responseCode = 200;
+            return bytes;
+        }
+    }
+}
