@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -6,21 +5,10 @@ using Xunit;
 
 public class J01_StartupTests
 {
-    /// <summary>A fresh engine on the given platform, with nothing listening at the update server address.</summary>
-    internal static void FreshEngine(RuntimePlatform platform, string server = "http://127.0.0.1:9")
-    {
-        EngineHost.Reset();
-        EngineHost.realTime = false;
-        Application.platform = platform;
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("app-data").FullName;
-        UpdateAsset.serverAddress = server;
-        GameManager.downloadAddress = server;
-    }
-
     [Fact]
     public void J01_GameManager_starts_up_shows_the_message_and_follows_isShowLog()
     {
-        FreshEngine(RuntimePlatform.Android);
+        TestEngine.Fresh(RuntimePlatform.Android);
         PlayerPrefs.SetInt("isShowLog", 1);
         var root = FirstScene.Build();
         EngineHost.Frame();
@@ -34,7 +22,7 @@ public class J01_StartupTests
         Assert.True(manager.startVideo_t.gameObject.activeSelf);
         Assert.NotNull(root.GetComponent<UpdateAsset>());
 
-        FreshEngine(RuntimePlatform.Android);
+        TestEngine.Fresh(RuntimePlatform.Android);
         root = FirstScene.Build(useLocalScript: true, useLocalPrefable: true);
         EngineHost.Frame();
         Assert.False(GameManager.ins.isShowLog);
@@ -46,13 +34,13 @@ public class J01_StartupTests
     [Fact]
     public void Both_local_switches_add_ILManager_directly_unless_aBType_is_local()
     {
-        FreshEngine(RuntimePlatform.LinuxPlayer);
+        TestEngine.Fresh(RuntimePlatform.LinuxPlayer);
         var root = FirstScene.Build(useLocalScript: true, useLocalPrefable: true, aBType: ABType.server);
         EngineHost.Frame();
         Assert.NotNull(root.GetComponent<ILManager>());
         Assert.Equal("", LocalController.UI.notice_t.text);
 
-        FreshEngine(RuntimePlatform.LinuxPlayer);
+        TestEngine.Fresh(RuntimePlatform.LinuxPlayer);
         root = FirstScene.Build(useLocalScript: true, useLocalPrefable: true, aBType: ABType.local);
         EngineHost.Frame();
         Assert.Null(root.GetComponent<ILManager>());
