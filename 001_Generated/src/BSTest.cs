@@ -12,8 +12,10 @@ public class BSTest : MonoBehaviour {
     private Vector3 originPos;
 
     private void Start() {
-        curve.keys[1].time = 3;
-        curve.keys[1].value = 0.5f;
+        var keys = curve.keys;
+        keys[1].time = 3;
+        keys[1].value = 0.5f;
+        curve.keys = keys;
         objectPos = transform.position;
         originPos = transform.position;
     }
@@ -27,7 +29,7 @@ public class BSTest : MonoBehaviour {
 
     private void OnGUI() {
         if (GUILayout.RepeatButton("复位")) {
-            objectPos = transform.position;
+            objectPos = originPos;
             transform.position = originPos;
             x = 0;
         }

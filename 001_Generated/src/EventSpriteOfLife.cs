@@ -14,14 +14,13 @@ public class EventSpriteOfLife : MonoBehaviour
     public Action onStartAct;
     public Action onDestroy;
     /// <summary>
-    /// Static, so the list is shared by every instance and grows with each SetClass call. Find
-    /// returns the first match across all types added so far.
+    /// The methods of the type last given to SetClass.
     /// </summary>
     static List<MethodInfo> methods = new List<MethodInfo>();
     public void SetClass(object obj, Type t)
     {
         FieldInfo[] infos = t.GetFields();
-        methods.AddRange(t.GetMethods());
+        methods = new List<MethodInfo>(t.GetMethods());
         // If no Awake exists, awake is null and calling onAwakeAct later throws.
         var awake = methods.Find(go => go.Name == "Awake");
         onAwakeAct = () =>

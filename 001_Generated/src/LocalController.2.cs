@@ -230,7 +230,7 @@ public class UpdateAsset : MonoBehaviour
 
         if (string.IsNullOrEmpty(targetVersion))
         {
-            targetVersion = "0.0.0";
+            targetVersion = "0001.1.1";
         }
 
         string[] target = targetVersion.Split(new char[] { '.' });
@@ -346,6 +346,11 @@ public class UpdateAsset : MonoBehaviour
     void SureUpdate()
     {
         LocalController.UI.slider.gameObject.SetActive(false);
+        foreach (var file in needDelete)
+        {
+            Debug.Log("需要删除的文件 " + file);
+            File.Delete(savePath + "/" + file);
+        }
         if (commonUpdate.Count > 0)
         {
             StartCoroutine(this.WaitAllDown());
@@ -900,7 +905,7 @@ public class MYjson
             foreach (var item in kvs)
             {
                 string[] kv = item.Split(':');
-                js[kv[0]] = kv[1];
+                js[kv[0].Trim(' ', '"')] = kv[1].Trim(' ', '"');
             }
         }
         else if (str.StartsWith("["))
@@ -936,7 +941,7 @@ public class MYjson
         {
             try
             {
-                a = (int)js[key];
+                a = int.Parse(js[key].ToString());
             }
             catch (Exception)
             {

@@ -110,13 +110,11 @@ public class MyGrideUpdate : MonoBehaviour
                         {
                             startx += objs[0].GetComponent<RectTransform>().sizeDelta.x / 2;
                             // With a centred pivot, the left edge is at minus half the width; for
-                            // a 400 wide container and a 100 wide first item, startx = 50 - 200 -
-                            // spacing.x.
+                            // a 400 wide container and a 100 wide first item, startx = 50 - 200.
                             if (GetComponent<RectTransform>().pivot.x == 0.5f)
                             {
                                 startx += -GetComponent<RectTransform>().sizeDelta.x / 2;
 
-                                startx -= spacing.x;
                             }
                            //水平方向第一个y只受pivot y影响 当pivot都是1,都是top
                             if (GetComponent<RectTransform>().pivot.y == 1)
@@ -163,7 +161,6 @@ public class MyGrideUpdate : MonoBehaviour
                                 // Mirror of the left-to-right case: subtracting a negative half
                                 // width moves the start to the right edge.
                                 startx -= -GetComponent<RectTransform>().sizeDelta.x / 2;
-                                startx -= spacing.x;
                             }
                             //水平方向第一个y只受pivot y影响 当pivot都是1,都是top
                             if (GetComponent<RectTransform>().pivot.y == 1)
@@ -178,7 +175,7 @@ public class MyGrideUpdate : MonoBehaviour
                                 //起始点排布需要减去容器宽/2
                                 if (GetComponent<RectTransform>().pivot.x == 0.5f)
                                 {
-                                    startx = -transform.GetComponent<RectTransform>().sizeDelta.x / 2 + objs[0].GetComponent<RectTransform>().sizeDelta.x / 2;
+                                    startx = transform.GetComponent<RectTransform>().sizeDelta.x / 2 - objs[0].GetComponent<RectTransform>().sizeDelta.x / 2;
                                 }
                                 else if (GetComponent<RectTransform>().pivot.x == 0f)
                                 {
@@ -383,10 +380,10 @@ public class MyGrideUpdate : MonoBehaviour
                 //设置位置
                 item.transform.localPosition = new Vector3(x, y);
                 //修改y坐标
-                if (itemSize && GetComponent<RectTransform>().pivot.y != 0)
+                if (itemSize && GetComponent<RectTransform>().pivot.y != 0 && startType != Direction.rightToLeft)
                 {
                     y -= objs[count].GetComponent<RectTransform>().sizeDelta.y / 2;
-                }else if(itemSize && GetComponent<RectTransform>().pivot.y == 0)
+                }else if(itemSize)
                 {
                     y += objs[count].GetComponent<RectTransform>().sizeDelta.y / 2;
                 }

@@ -10,13 +10,15 @@ using System.Security.Cryptography.X509Certificates;
 /// </summary>
 public class Tcptest : MonoBehaviour {
     private TcpClient client;
+    public string host = "192.168.101.44";
+    public int port = 6789;
 	void Start () {
         client = new TcpClient();
         Connect();
     }
     private async void Connect() {
         try {
-            await client.ConnectAsync("192.168.101.44", 6789);
+            await client.ConnectAsync(host, port);
             Debug.Log("连接成功");
             // The sends are not awaited, so writes overlap on the same stream and their order is
             // not guaranteed.

@@ -178,7 +178,7 @@ public class CreateFilletCube : MonoBehaviour
             triangleIndex += 6;
             c1++;k--;
         }
-        SetQuad(m_triangle, triangleIndex, c1-1, x, k, k - 1);
+        SetQuad(m_triangle, triangleIndex, c1, x, k, k - 1);
         triangleIndex += 6;
 
         GenerateBottom(v, triangleIndex, circleVertexCount);

@@ -351,7 +351,7 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             var text = exception.GetType().FullName + ": " + exception.Message;
-            Console.WriteLine(text + Environment.NewLine + exception.StackTrace);
+            Console.WriteLine(text);
             Application.Raise(text, exception.StackTrace ?? "", LogType.Exception);
         }
 
@@ -359,8 +359,15 @@ namespace UnityEngine
         {
             var text = message == null ? "Null" : message.ToString();
             Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
-            Application.Raise(text, new System.Diagnostics.StackTrace(2, false).ToString(), type);
+            Application.Raise(text, ScriptFrames(), type);
         }
+
+        // The frames of the app's own code, as Unity's log shows them (no host or framework frames).
+        static string ScriptFrames() => string.Concat(new System.Diagnostics.StackTrace(1, false).GetFrames()
+            .Select(f => f.GetMethod()).Where(m => m?.DeclaringType != null && !IsHost(m.DeclaringType.Assembly.GetName().Name))
+            .Select(m => m.DeclaringType.FullName + ":" + m.Name + "()\n"));
+
+        static bool IsHost(string assembly) => assembly.StartsWith("System") || assembly.StartsWith("xunit") || assembly.StartsWith("Microsoft") || assembly == "Tests" || assembly == "Example" || assembly == "Stubs";
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
@@ -443,6 +450,9 @@ namespace UnityEngine
         static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         static double lastFrame;
 
+        // As in Unity, an exception on a background thread is logged and ends that thread only.
+        static EngineHost() => System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; });
+
         /// <summary>Seconds of game time per frame.</summary>
         public static float frameTime = 0.02f;
         /// <summary>When true, each frame waits until its time has passed in real time.</summary>
@@ -458,6 +468,7 @@ namespace UnityEngine
             Application.openedUrls.Clear();
             Application.quitRequested = false;
             Application.isPlaying = true;
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             AndroidDevice.Reset();
             Input.ResetInputAxes();
             GUI.pressedRect = null;

@@ -64,11 +64,12 @@ namespace UnityEngine
         public static string systemCopyBuffer { get; set; } = "";
     }
 
-    /// <summary>Draws nothing.</summary>
+    /// <summary>Draws nothing; the centres of the spheres asked for are kept (a test clears them).</summary>
     public static class Gizmos
     {
+        public static readonly List<Vector3> spheres = new List<Vector3>();
         public static Color color { get; set; } = Color.white;
-        public static void DrawSphere(Vector3 center, float radius) { }
+        public static void DrawSphere(Vector3 center, float radius) => spheres.Add(center);
         public static void DrawRay(Vector3 from, Vector3 direction) { }
     }
 
