@@ -5,12 +5,13 @@ using UnityEngine.Video;
 /// <summary>
 /// Does the engine's part for the app's first scene: builds the objects with the children and components that the
 /// scripts look up by name or that the Inspector sets, then activates the root so Awake/OnEnable run in scene order.
+/// GameManager sits on the Canvas, the object the phone answers PhoneCameraManager through.
 /// </summary>
 public static class FirstScene
 {
     public static GameObject Build(bool useLocalScript = false, bool useLocalPrefable = false, ABType aBType = default)
     {
-        var root = new GameObject("GameManager");
+        var root = new GameObject("Canvas");
         root.SetActive(false);
         var manager = root.AddComponent<GameManager>();
         manager.useLocalScript = useLocalScript;

@@ -24,7 +24,7 @@ public class J02_HotUpdateTests
         Assert.Equal("更新完成，正在登陆。。。", LocalController.UI.notice_t.text);
         Assert.Equal("100.00%", LocalController.UI.jinduText.text);
         Assert.False(LocalController.UI.slider.gameObject.activeSelf);
-        Assert.Contains("[HotFix] Manager.InitManager(GameManager)", TestEngine.Log);
+        Assert.Contains("[HotFix] Manager.InitManager(" + GameManager.ins.name + ")", TestEngine.Log);
     }
 
     [Fact]
@@ -48,7 +48,7 @@ public class J02_HotUpdateTests
         Assert.False(File.Exists(Local("HotFix/gone.bundle")));
         Assert.Equal(0, Requests(server, "GET /escape.txt"));
         Assert.False(File.Exists(Application.persistentDataPath + "/escape.txt"));
-        Assert.Contains("[HotFix] Manager.InitManager(GameManager)", TestEngine.Log);
+        Assert.Contains("[HotFix] Manager.InitManager(" + GameManager.ins.name + ")", TestEngine.Log);
     }
 
     [Fact]
@@ -68,7 +68,7 @@ public class J02_HotUpdateTests
         {
             Assert.Equal(new[] { 503, 503, 200 }, server.Requests.Where(r => r.Contains("IL.dll")).Select(r => int.Parse(r.Split(' ')[2])));
             Assert.Single(TestEngine.Log, "下载已出错两次，放弃下载");
-            Assert.Contains("[HotFix] Manager.InitManager(GameManager)", TestEngine.Log);
+            Assert.Contains("[HotFix] Manager.InitManager(" + GameManager.ins.name + ")", TestEngine.Log);
         }
 
         // Without Version.txt the app goes on to log in with what it has: here nothing, so the script package fails to load.
@@ -103,7 +103,7 @@ public class J02_HotUpdateTests
         {
             LocalController.UI.surebt.onClick.Invoke();
             EngineHost.Run(20, () => ILManager.ins && ILManager.ins.appdomain?.LoadedAssemblies.Count > 0);
-            Assert.Contains("[HotFix] Manager.InitManager(GameManager)", TestEngine.Log);
+            Assert.Contains("[HotFix] Manager.InitManager(" + GameManager.ins.name + ")", TestEngine.Log);
         }
     }
 

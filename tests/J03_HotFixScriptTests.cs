@@ -15,16 +15,17 @@ public class J03_HotFixScriptTests
         Assert.Same(GameManager.ins.gameObject, il.gameObject);
         Assert.False(il.appdomain.LoadedAssemblies.Single().HasSymbols);
         Assert.IsType<CoroutineAdapter>(il.appdomain.CrossBindingAdaptors[typeof(System.Collections.IEnumerator)]);
-        Assert.Contains("[HotFix] Manager.InitManager(GameManager)", TestEngine.Log);
+        Assert.Contains("[HotFix] Manager.InitManager(" + il.name + ")", TestEngine.Log);
 
         // Native code calls the entry points by name on the object ILManager is on.
         AndroidDevice.UnitySendMessage(il.name, "OnRewardVideoFinish", "reward-1");
         il.InvokeILActionByJsonData(JsonData.GetJson("{\"type\":\"share\"}"));
+        string host = il.name;
         UnityEngine.Object.Destroy(il.gameObject);
         EngineHost.Frame();
         Assert.Contains("[HotFix] Manager.OnRewardVideoFinish(reward-1)", TestEngine.Log);
         Assert.Contains("[HotFix] Manager.InvokeILActionByJsonData({\"type\":\"share\"})", TestEngine.Log);
-        Assert.Contains("[HotFix] Manager.OnDestroy(GameManager)", TestEngine.Log);
+        Assert.Contains("[HotFix] Manager.OnDestroy(" + host + ")", TestEngine.Log);
     }
 
     static int calls;

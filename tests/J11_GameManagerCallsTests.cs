@@ -39,7 +39,7 @@ public class J11_GameManagerCallsTests
     public void OnClickXC_picks_by_kind_and_4_plays_an_mp4_through_PhoneCameraManager()
     {
         TestEngine.Fresh(RuntimePlatform.Android);
-        FirstScene.Build().name = "Canvas"; // the object PhoneCameraManager's gamobjectName names
+        FirstScene.Build();
         EngineHost.Frame();
         NativeGallery.calls.Clear();
         NativeGallery.pickedPaths = new[] { File_("pick.png") };

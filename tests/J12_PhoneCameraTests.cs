@@ -8,7 +8,7 @@ public class J12_PhoneCameraTests
     static PhoneCameraManager Start(RuntimePlatform platform)
     {
         TestEngine.Fresh(platform);
-        FirstScene.Build().name = "Canvas"; // the object gamobjectName names
+        FirstScene.Build();
         EngineHost.Frame();
         var camera = PhoneCameraManager.Ins();
         Assert.Same(GameManager.ins.gameObject, camera.gameObject);
