@@ -30,7 +30,6 @@ namespace ILRuntime.CLR.Method
         public string Name => Method.Name;
         public int ParameterCount => Method.GetParameters().Length;
         public bool IsStatic => Method.IsStatic;
-        public bool IsConstructor => Method is ConstructorInfo;
         public Type DeclaringType => Method.DeclaringType;
 
         public override string ToString()

@@ -251,11 +251,6 @@ namespace UnityEngine
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 
-        public Vector2 anchoredPosition
-        {
-            get => new Vector2(localPosition.x, localPosition.y);
-            set => localPosition = new Vector3(value.x, value.y, localPosition.z);
-        }
         public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
     }
 
@@ -335,7 +330,6 @@ namespace UnityEngine
     {
         public static float time;
         public static float deltaTime;
-        public static float fixedDeltaTime = 0.02f;
         public static int frameCount;
     }
 
@@ -382,15 +376,12 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "persistentData");
         public static string dataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "project", "Assets");
-        public static string streamingAssetsPath = System.IO.Path.Combine(dataPath, "StreamingAssets");
         public static string version = "1.0";
         public static bool isPlaying = true;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         /// <summary>URLs the app asked to open, in order.</summary>
         public static readonly List<string> openedUrls = new List<string>();
         public static bool quitRequested;
-
-        public static bool isEditor => platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor;
 
         public static void OpenURL(string url) { openedUrls.Add(url); Console.WriteLine("[Application.OpenURL] " + url); }
         public static void Quit() { quitRequested = true; Console.WriteLine("[Application.Quit]"); }
@@ -413,7 +404,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => values[key] = value;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => values[key] = value;
-        public static void DeleteAll() => values.Clear();
     }
 
     public static class Screen

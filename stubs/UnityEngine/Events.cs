@@ -30,7 +30,6 @@ namespace UnityEngine.Events
         /// <summary>Removes every registration of the listener, as Unity does.</summary>
         protected void RemoveCall(Delegate call) => calls = Delegate.RemoveAll(calls, call);
 
-        public void RemoveAllListeners() => calls = null;
     }
 
     [Serializable]

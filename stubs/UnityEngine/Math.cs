@@ -216,16 +216,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Rotation of angle degrees about axis (identity for a zero axis).</summary>
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
-        {
-            double len = Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
-            if (len < Vector3.kEpsilon) return identity;
-            double h = angle * Math.PI / 360.0;
-            double s = Math.Sin(h) / len;
-            return new Quaternion((float)(axis.x * s), (float)(axis.y * s), (float)(axis.z * s), (float)Math.Cos(h));
-        }
-
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
         public static Quaternion Euler(float x, float y, float z)
@@ -319,12 +309,10 @@ namespace UnityEngine
 
         public static Color red => new Color(1f, 0f, 0f, 1f);
         public static Color green => new Color(0f, 1f, 0f, 1f);
-        public static Color blue => new Color(0f, 0f, 1f, 1f);
         public static Color white => new Color(1f, 1f, 1f, 1f);
         public static Color black => new Color(0f, 0f, 0f, 1f);
         /// <summary>Unity's yellow is slightly orange, not (1, 1, 0).</summary>
         public static Color yellow => new Color(1f, 235f / 255f, 4f / 255f, 1f);
-        public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
         public static Color clear => new Color(0f, 0f, 0f, 0f);
 
         /// <summary>Approximate, as in Unity (compared as a 4-vector).</summary>
@@ -401,8 +389,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
-        public const float Deg2Rad = (float)(Math.PI / 180.0);
-        public const float Rad2Deg = (float)(180.0 / Math.PI);
         public static readonly float Epsilon = float.Epsilon;
 
         public static float Abs(float f) => Math.Abs(f);
@@ -421,10 +407,6 @@ namespace UnityEngine
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
-
-        /// <summary>True when a and b differ by less than a tiny fraction of the larger (or by less than a tiny absolute amount).</summary>
-        public static bool Approximately(float a, float b) =>
-            Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
     }
 
     /// <summary>UnityEngine.Random: one shared generator.</summary>

@@ -29,7 +29,6 @@ namespace UnityEngine
         public byte[] bytes => transfer.done ? transfer.data : Array.Empty<byte>();
         public string text => Encoding.UTF8.GetString(bytes);
         public float progress => transfer.Progress;
-        public int bytesDownloaded => (int)Interlocked.Read(ref transfer.received);
         public override bool keepWaiting => !transfer.done;
 
         /// <summary>A new texture decoded from the bytes each time; not an image gives Unity's 8x8 placeholder.</summary>
@@ -136,12 +135,6 @@ namespace UnityEngine.Networking
         public float downloadProgress => transfer == null ? -1f : transfer.Progress;
         public ulong downloadedBytes => transfer == null ? 0UL : (ulong)Interlocked.Read(ref transfer.received);
         public long responseCode => transfer == null ? 0 : transfer.responseCode;
-
-        public string GetResponseHeader(string name)
-        {
-            if (transfer == null) return null;
-            lock (transfer.responseHeaders) return transfer.responseHeaders.TryGetValue(name, out var v) ? v : null;
-        }
 
         public void Abort() => transfer?.Abort();
         public void Dispose() => transfer?.Abort();

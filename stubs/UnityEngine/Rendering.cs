@@ -74,7 +74,6 @@ namespace UnityEngine
     }
 
     /// <summary>Named by a `using static` in the project's code; nothing is used from it.</summary>
-    public sealed class GraphicsBuffer { }
 
     /// <summary>Plays nothing: keeps the parameters it is given, readable by name.</summary>
     public class Animator : Behaviour
@@ -93,7 +92,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => integers[name] = value;
         public void SetBool(string name, bool value) => bools[name] = value;
         public void SetTrigger(string name) => triggers.Add(name);
-        public void ResetTrigger(string name) => triggers.Remove(name);
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
         public int GetInteger(string name) => integers.TryGetValue(name, out var v) ? v : 0;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
@@ -201,7 +199,6 @@ namespace UnityEngine
     {
         public Mesh mesh { get; set; }
         /// <summary>The same mesh as mesh: nothing is shared between filters here.</summary>
-        public Mesh sharedMesh { get => mesh; set => mesh = value; }
     }
 
     public class Renderer : Component
@@ -228,7 +225,6 @@ namespace UnityEngine
         /// <summary>Clamped to 0..1.</summary>
         public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
         public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
         public bool ignoreParentGroups { get; set; }
     }
 
@@ -273,7 +269,6 @@ namespace UnityEngine
             else upFrame[button] = Time.frameCount + 1;
         }
 
-        public static bool GetMouseButton(int button) => held[button];
         public static bool GetMouseButtonDown(int button) => downFrame[button] == Time.frameCount;
         public static bool GetMouseButtonUp(int button) => upFrame[button] == Time.frameCount;
 
@@ -288,12 +283,10 @@ namespace UnityEngine
 
     public class Display
     {
-        int? width, height;
+        int? height;
 
         public static Display main { get; } = new Display();
 
-        /// <summary>Follows Screen.width unless the host sets it.</summary>
-        public int systemWidth { get => width ?? Screen.width; set => width = value; }
         /// <summary>Follows Screen.height unless the host sets it.</summary>
         public int systemHeight { get => height ?? Screen.height; set => height = value; }
     }

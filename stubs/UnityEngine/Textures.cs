@@ -85,12 +85,6 @@ namespace UnityEngine
             return data;
         }
 
-        public Color GetPixel(int x, int y) => pixels[Clamp(y, height) * width + Clamp(x, width)];
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && x < width && y >= 0 && y < height) pixels[y * width + x] = color;
-        }
-
         public Color[] GetPixels() => GetPixels(0, 0, width, height);
 
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)

@@ -105,7 +105,6 @@ namespace UnityEngine.UI
     /// <summary>Nothing lays out text here, so fitting leaves the size as it is.</summary>
     public class ContentSizeFitter : UIBehaviour
     {
-        public virtual void SetLayoutHorizontal() { }
         public virtual void SetLayoutVertical() { }
     }
 

@@ -40,7 +40,6 @@ namespace UnityEngine.Video
             if (isPrepared) isPlaying = true;
         }
 
-        public void Pause() => isPlaying = false;
 
         /// <summary>Stops, goes back to frame 0 and drops the preparation, as in Unity.</summary>
         public void Stop()
