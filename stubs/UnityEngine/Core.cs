@@ -32,27 +32,14 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)EngineHost.Clone(original, null, true);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)EngineHost.Clone(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => (T)EngineHost.Clone(original, parent, instantiateInWorldSpace);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var clone = (T)EngineHost.Clone(original, null, true);
-            var t = clone is GameObject g ? g.transform : ((Component)(Object)clone).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
-        }
+        public static T Instantiate<T>(T original) where T : Object => (T)EngineHost.Clone(original);
     }
 
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         bool active = true;
-        public string tag = "Untagged";
-        public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -113,7 +100,6 @@ namespace UnityEngine
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
         public override string name { get => owner.name; set => owner.name = value; }
-        public string tag { get => owner.tag; set => owner.tag = value; }
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
@@ -597,7 +583,7 @@ namespace UnityEngine
         }
 
         /// <summary>Object.Instantiate: clones the GameObject tree with its components; references inside the tree point at the clone.</summary>
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        internal static Object Clone(Object original)
         {
             var srcRoot = original is GameObject g ? g : original is Component c ? c.gameObject : null;
             if (srcRoot == null) return CloneValue(original, new Dictionary<object, object>()) as Object;
@@ -605,12 +591,11 @@ namespace UnityEngine
             var root = CloneTree(srcRoot, map);
             root.name = srcRoot.name + "(Clone)";
             var src = srcRoot.transform;
-            root.transform.localPosition = worldPositionStays ? src.position : src.localPosition;
-            root.transform.localRotation = worldPositionStays ? src.rotation : src.localRotation;
+            root.transform.localPosition = src.position;
+            root.transform.localRotation = src.rotation;
             root.transform.localScale = src.localScale;
             foreach (var pair in map.ToArray())
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
-            if (parent != null) root.transform.SetParent(parent, worldPositionStays);
             if (root.activeInHierarchy) HierarchyChanged(root, false);
             return (Object)map[original];
         }
@@ -618,7 +603,6 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
             var go = new GameObject(src.name);
-            go.tag = src.tag; go.layer = src.layer;
             go.SetActive(src.activeSelf);
             map[src] = go;
             var t = go.transform;
