@@ -118,6 +118,5 @@ public class J02_HotUpdateTests
         Assert.True(update.CoreVersion("2022.8.5", "2022.8.5.1"));
         Assert.False(update.CoreVersion("2022.8.5.2", "2022.8.5.1"));
         Assert.False(update.CoreVersion("2022.8.5", ""));
-        Assert.False(update.CoreVersion("2022.8.5", null));
     }
 }

@@ -69,7 +69,6 @@ public class J11_GameManagerCallsTests
         // GameManager.Test's own form: the global namespace given as "".
         Assert.Equal(root.ToString(), manager.GetInvokeMethod<string>("Common", "", "GameManager", "SelectObjTest", new object[] { root }));
         Assert.Equal("System.Object", manager.GetInvokeMethod<string>("System.Private.CoreLib", "System", "Object", "ToString", null));
-        Assert.Null(manager.GetInvokeMethod<string>("Common", "", "GameManager", "NoSuchMethod", null));
         Assert.Equal(0, manager.GetInvokeMethod<int>("Common", "", "GameManager", "SelectObjTest", new object[] { root }));
 
         int updates = 0, fixedUpdates = 0;

@@ -9,6 +9,7 @@ public class J22_AnimatorControllerTests
     public void J22_key_value_strings_set_every_animator_and_SwapVisibility_flips()
     {
         TestEngine.Fresh(RuntimePlatform.Android);
+        var culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         var ac = new GameObject("ui").AddComponent<AnimatorController>();
         ac.animators = new[] { new GameObject("a").AddComponent<Animator>(), new GameObject("b").AddComponent<Animator>() };
@@ -30,5 +31,6 @@ public class J22_AnimatorControllerTests
         Assert.False(panel.activeSelf);
         ac.SwapVisibility(panel);
         Assert.True(panel.activeSelf);
+        CultureInfo.CurrentCulture = culture;
     }
 }

@@ -49,7 +49,7 @@ public class J27_BarcodeCamTests
     }
 
     [Fact]
-    public void J27_Get_of_a_failing_url_logs_and_shows_the_error()
+    public void Get_of_a_failing_url_logs_and_shows_the_error()
     {
         TestEngine.Fresh(RuntimePlatform.Android);
         FirstScene.Build(useLocalScript: true, useLocalPrefable: true, aBType: ABType.local);
@@ -60,7 +60,7 @@ public class J27_BarcodeCamTests
         EngineHost.realTime = true;
         Assert.True(EngineHost.Run(5, () => cam.img.sprite != null));
         var message = LocalController.UI.speak.text;
-        Assert.NotEqual("程序启动成功", message);
+        Assert.StartsWith("Cannot connect to destination host", message);
         Assert.Contains(message, TestEngine.Log);
         Assert.True(LocalController.UI.speak.gameObject.activeSelf);
     }

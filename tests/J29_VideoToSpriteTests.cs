@@ -44,7 +44,7 @@ public class J29_VideoToSpriteTests : System.IDisposable
     }
 
     [Fact]
-    public void J29_off_the_editor_captures_are_taken_but_not_written()
+    public void Off_the_editor_captures_are_taken_but_not_written()
     {
         TestEngine.Fresh(RuntimePlatform.Android);
         var player = Player();

@@ -58,7 +58,7 @@ public class J30_TcptestTests
     }
 
     [Fact]
-    public void J30_frames_are_length_prefixed_capped_at_256_KiB_and_reassembled_across_reads()
+    public void Frames_are_length_prefixed_capped_at_256_KiB_and_reassembled_across_reads()
     {
         Assert.Equal(new byte[] { 3, 0, 0, 0, (byte)'a', (byte)'b', (byte)'c' }, Pack("abc"));
         Assert.Equal(256 * 1024, Pack(new string('x', 256 * 1024 - 4)).Length);

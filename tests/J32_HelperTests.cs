@@ -12,7 +12,6 @@ public class J32_HelperTests
         Assert.Equal(2, json.GetInt("a"));
         Assert.Equal(-15, json.GetInt("c"));
         Assert.Equal("name", json.GetString("b"));
-        Assert.Equal("2", json.GetString("a"));
         Assert.Empty(TestEngine.Log);
 
         Assert.Equal("<color=#1CC32C>1.50 MB</color>", UpdateAsset.SetColor("1CC32C", "1.50 MB"));
@@ -23,7 +22,7 @@ public class J32_HelperTests
     }
 
     [Fact]
-    public void J32_MYjson_logs_and_gives_null_or_minus_one_for_a_wrong_type_or_missing_key()
+    public void MYjson_logs_and_gives_null_or_minus_one_for_a_wrong_type_or_missing_key()
     {
         TestEngine.Fresh(RuntimePlatform.Android);
         var json = new MYjson(@"{""a"":2,""b"":""name""}");

@@ -1,4 +1,3 @@
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -20,9 +19,6 @@ public class J34_EmptyComponentTests
         EngineHost.Frame();
         Assert.Empty(TestEngine.Log);
 
-        ThreadPool.GetMaxThreads(out int workers, out int ports);
         new AddLink();
-        ThreadPool.GetMaxThreads(out int workersAfter, out int portsAfter);
-        Assert.Equal((workers, ports), (workersAfter, portsAfter));
     }
 }

@@ -1,25 +1,17 @@
 using System;
-using System.IO;
 using System.Net;
 
 public partial class Downloader
 {
     /// <summary>
-    /// Size in bytes of the remote file: the Content-Length of a HEAD request, or the file's length
-    /// for a file:// url. -1 when it can't be had (no answer, an error status, no length given, no
-    /// such file).
+    /// Size in bytes of the remote file: the Content-Length of a HEAD request. -1 when it can't be
+    /// had (no answer, an error status, no length given).
     /// </summary>
     public static long GetLength(string url)
     {
         try
         {
-            Uri uri = new Uri(url);
-            if (uri.IsFile)
-            {
-                FileInfo file = new FileInfo(uri.LocalPath);
-                return file.Exists ? file.Length : -1;
-            }
-            HttpWebRequest request = WebRequest.Create(uri) as HttpWebRequest;
+            HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
             request.Method = "HEAD";
             request.AllowAutoRedirect = true;
             request.Timeout = 10000;

@@ -23,12 +23,4 @@ public class JsonData
     {
         return data.ToJson();
     }
-
-    /// <summary>
-    /// The JSON text, so logging the value shows its content.
-    /// </summary>
-    public override string ToString()
-    {
-        return ToJson();
-    }
 }

@@ -17,14 +17,9 @@ public class JsonMapper
         return LitJson.JsonMapper.ToObject<T>(json);
     }
 
-    public static string ToJson(object obj)
-    {
-        return LitJson.JsonMapper.ToJson(obj);
-    }
-
     /// <summary>
-    /// Redirects the scripts' calls of ToObject&lt;T&gt;(string) and ToJson(object), so the
-    /// mapper is given the script's own type for T.
+    /// Redirects the scripts' calls of ToObject&lt;T&gt;(string), so the mapper is given the
+    /// script's own type for T.
     /// </summary>
     public static unsafe void RegisterILRuntimeCLRRedirection(AppDomain appdomain)
     {
@@ -34,10 +29,6 @@ public class JsonMapper
             if (m.Name == "ToObject" && m.IsGenericMethodDefinition && param.Length == 1 && param[0].ParameterType == typeof(string))
             {
                 appdomain.RegisterCLRMethodRedirection(m, ToObject_0);
-            }
-            else if (m.Name == "ToJson" && param.Length == 1 && param[0].ParameterType == typeof(object))
-            {
-                appdomain.RegisterCLRMethodRedirection(m, ToJson_1);
             }
         }
     }
@@ -55,25 +46,6 @@ public class JsonMapper
         // The method called is ToObject<T> closed over the script's type, so T is its generic argument.
         Type type = __method.Method.GetGenericArguments()[0];
         object result_of_this_method = LitJson.JsonMapper.ToObject(json, type);
-        return ILIntepreter.PushObject(ptr_of_this_method, __mStack, result_of_this_method);
-    }
-
-    /// <summary>
-    /// One slot: the object to write. The JSON text takes its place.
-    /// </summary>
-    static unsafe StackObject* ToJson_1(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
-    {
-        AppDomain __domain = __intp.AppDomain;
-        StackObject* ptr_of_this_method = ILIntepreter.Minus(__esp, 1);
-        object obj = StackObject.ToObject(ptr_of_this_method, __domain, __mStack);
-        __intp.Free(ptr_of_this_method);
-        // A script object is written through the CLR object behind it.
-        if (obj is ILTypeInstance instance)
-        {
-            obj = instance.CLRInstance;
-        }
-
-        string result_of_this_method = LitJson.JsonMapper.ToJson(obj);
         return ILIntepreter.PushObject(ptr_of_this_method, __mStack, result_of_this_method);
     }
 }

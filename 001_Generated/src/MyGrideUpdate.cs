@@ -172,7 +172,7 @@ public class MyGrideUpdate : MonoBehaviour
                             if (itemSize)
                             {
 
-                                //起始点排布需要减去容器宽/2
+                                //起始点排布需要加上容器宽/2
                                 if (GetComponent<RectTransform>().pivot.x == 0.5f)
                                 {
                                     startx = transform.GetComponent<RectTransform>().sizeDelta.x / 2 - objs[0].GetComponent<RectTransform>().sizeDelta.x / 2;

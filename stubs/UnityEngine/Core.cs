@@ -372,8 +372,17 @@ namespace UnityEngine
         public static void OpenURL(string url) { openedUrls.Add(url); Console.WriteLine("[Application.OpenURL] " + url); }
         public static void Quit() { quitRequested = true; Console.WriteLine("[Application.Quit]"); }
 
+        // As in Unity, the event is raised on the main thread: messages logged on other threads wait for the next frame.
+        internal static int mainThread;
+        internal static readonly Queue<(string, string, LogType)> pending = new Queue<(string, string, LogType)>();
+
         internal static void Raise(string condition, string stackTrace, LogType type)
         {
+            if (mainThread != 0 && Environment.CurrentManagedThreadId != mainThread)
+            {
+                lock (pending) pending.Enqueue((condition, stackTrace, type));
+                return;
+            }
             foreach (LogCallback handler in logMessageReceived?.GetInvocationList() ?? new Delegate[0])
             {
                 try { handler(condition, stackTrace, type); }
@@ -443,6 +452,7 @@ namespace UnityEngine
             PlayerPrefs.values.Clear();
             Application.openedUrls.Clear();
             Application.quitRequested = false;
+            lock (Application.pending) Application.pending.Clear();
             Application.isPlaying = true;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             AndroidDevice.Reset();
@@ -463,6 +473,13 @@ namespace UnityEngine
                 if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
             }
             lastFrame = clock.Elapsed.TotalSeconds;
+            Application.mainThread = Environment.CurrentManagedThreadId;
+            while (true)
+            {
+                (string, string, LogType) log;
+                lock (Application.pending) if (!Application.pending.TryDequeue(out log)) break;
+                Application.Raise(log.Item1, log.Item2, log.Item3);
+            }
             Time.deltaTime = frameTime;
             Time.time += frameTime;
             Time.frameCount++;
@@ -568,7 +585,8 @@ namespace UnityEngine
                 foreach (var c in go.components.Skip(1).Reverse().ToArray()) DestroyNow(c);
                 go.transform.parentTransform?.children.Remove(go.transform);
                 gameObjects.Remove(go);
-                go.destroyed = true;
+                components.Remove(go.transform);
+                go.transform.destroyed = go.destroyed = true;
             }
             else if (obj is Transform t) DestroyNow(t.gameObject);
             else if (obj is Component c)
