@@ -11,8 +11,6 @@ namespace ILRuntime.CLR.Method
     public interface IMethod
     {
         string Name { get; }
-        int ParameterCount { get; }
-        bool IsStatic { get; }
     }
 
     /// <summary>
@@ -28,8 +26,6 @@ namespace ILRuntime.CLR.Method
 
         public MethodBase Method { get; }
         public string Name => Method.Name;
-        public int ParameterCount => Method.GetParameters().Length;
-        public bool IsStatic => Method.IsStatic;
         public Type DeclaringType => Method.DeclaringType;
 
         public override string ToString()

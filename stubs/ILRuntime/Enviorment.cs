@@ -54,19 +54,16 @@ namespace ILRuntime.Runtime.Enviorment
     /// <summary>One script package loaded into a domain.</summary>
     public class LoadedAssembly
     {
-        public LoadedAssembly(Assembly assembly, bool hasSymbols, ISymbolReaderProvider symbolReader)
+        public LoadedAssembly(Assembly assembly, bool hasSymbols)
         {
             Assembly = assembly;
             HasSymbols = hasSymbols;
-            SymbolReader = symbolReader;
         }
 
         public Assembly Assembly { get; }
 
         /// <summary>True when debug symbols were loaded with it (script stack traces then have line numbers).</summary>
         public bool HasSymbols { get; }
-
-        public ISymbolReaderProvider SymbolReader { get; }
     }
 
     /// <summary>
@@ -125,7 +122,7 @@ namespace ILRuntime.Runtime.Enviorment
             if (symbol != null)
                 pdb = (symbolReader ?? new PdbReaderProvider()).ReadSymbols(symbol);
             Assembly assembly = Assembly.Load(dll.ToArray(), pdb);
-            assemblies.Add(new LoadedAssembly(assembly, pdb != null, symbolReader));
+            assemblies.Add(new LoadedAssembly(assembly, pdb != null));
         }
 
         /// <summary>A type of the loaded script packages by full name (no namespace: just the name), or null.</summary>
@@ -277,30 +274,11 @@ namespace ILRuntime.Runtime.Enviorment
 
         public void RegisterFunctionDelegate<T1, TResult>() => AddOnce(functionDelegates, typeof(Func<T1, TResult>));
         public void RegisterFunctionDelegate<T1, T2, TResult>() => AddOnce(functionDelegates, typeof(Func<T1, T2, TResult>));
-        public void RegisterFunctionDelegate<T1, T2, T3, TResult>() => AddOnce(functionDelegates, typeof(Func<T1, T2, T3, TResult>));
         public void RegisterFunctionDelegate<T1, T2, T3, T4, TResult>() => AddOnce(functionDelegates, typeof(Func<T1, T2, T3, T4, TResult>));
 
         public void RegisterDelegateConvertor<T>(Func<Delegate, Delegate> action)
         {
             convertors[typeof(T)] = action;
-        }
-
-        /// <summary>
-        /// Turns a script delegate (an Action or Func) into delegateType with the registered convertor;
-        /// a delegate already of that type is returned as it is.
-        /// </summary>
-        public Delegate ConvertToDelegate(Type delegateType, Delegate action)
-        {
-            if (action == null || delegateType.IsInstanceOfType(action))
-                return action;
-            if (!convertors.TryGetValue(delegateType, out Func<Delegate, Delegate> convertor))
-                throw new KeyNotFoundException("No delegate convertor registered for " + delegateType.FullName);
-            return convertor(action);
-        }
-
-        public T ConvertToDelegate<T>(Delegate action) where T : Delegate
-        {
-            return (T)ConvertToDelegate(typeof(T), action);
         }
 
         static void AddOnce(List<Type> list, Type type)

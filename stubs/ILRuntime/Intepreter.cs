@@ -19,10 +19,6 @@ namespace ILRuntime.Runtime.Intepreter
             CLRInstance = clrInstance;
         }
 
-        public ILTypeInstance(object clrInstance) : this(new ILType(clrInstance.GetType()), clrInstance)
-        {
-        }
-
         /// <summary>The script type of the object.</summary>
         public ILType Type { get; }
 
@@ -41,11 +37,7 @@ namespace ILRuntime.Runtime.Intepreter
     /// </summary>
     public unsafe class ILIntepreter
     {
-        public ILIntepreter(AppDomain domain)
-        {
-            AppDomain = domain;
-        }
-
+        /// <summary>Named by the bindings' handlers; nothing makes an interpreter here, so nothing sets it.</summary>
         public AppDomain AppDomain { get; }
 
         public static StackObject* Minus(StackObject* a, int b)

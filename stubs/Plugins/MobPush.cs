@@ -1,10 +1,9 @@
 // Stand-in for the MobPush SDK's Unity class (push notifications), for running the project's scripts outside Unity.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace com.mob.mobpush
 {
-    /// <summary>Keeps its callbacks and records calls; no push ever arrives unless a host invokes a callback.</summary>
+    /// <summary>Keeps its callbacks; no push ever arrives unless a host invokes a callback.</summary>
     public class MobPush
     {
         public delegate void OnNotifyCallback(int action, Hashtable resulte);
@@ -21,15 +20,7 @@ namespace com.mob.mobpush
         public OnRegIdCallback onRegIdCallback;
         public OnBindPhoneNumCallback onBindPhoneNumCallback;
 
-        /// <summary>Each call as "method(args)".</summary>
-        public static readonly List<string> calls = new List<string>();
-
-        public bool privacyPermissionGranted { get; private set; }
-
-        public void updatePrivacyPermissionStatus(bool agree)
-        {
-            privacyPermissionGranted = agree;
-            calls.Add("updatePrivacyPermissionStatus(" + agree + ")");
-        }
+        /// <summary>Nothing is sent anywhere here.</summary>
+        public void updatePrivacyPermissionStatus(bool agree) { }
     }
 }

@@ -16,8 +16,6 @@ public class UniWebView : MonoBehaviour
 /// <summary>A message a page sends to the app through a uniwebview:// link.</summary>
 public struct UniWebViewMessage
 {
-    public UniWebViewMessage(string rawMessage) { RawMessage = rawMessage; }
-    public string RawMessage { get; }
 }
 
 /// <summary>The system's safe browsing view for a url; Create and Show are recorded.</summary>
@@ -26,10 +24,9 @@ public class UniWebViewSafeBrowsing
     /// <summary>Each call as "Create(url)" or "Show(url)".</summary>
     public static readonly List<string> calls = new List<string>();
 
-    UniWebViewSafeBrowsing(string url) { this.url = url; }
+    readonly string url;
 
-    public string url { get; }
-    public bool shown { get; private set; }
+    UniWebViewSafeBrowsing(string url) { this.url = url; }
 
     public static UniWebViewSafeBrowsing Create(string url)
     {
@@ -37,9 +34,5 @@ public class UniWebViewSafeBrowsing
         return new UniWebViewSafeBrowsing(url);
     }
 
-    public void Show()
-    {
-        shown = true;
-        calls.Add("Show(" + url + ")");
-    }
+    public void Show() => calls.Add("Show(" + url + ")");
 }

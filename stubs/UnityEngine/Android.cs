@@ -42,7 +42,6 @@ namespace UnityEngine
         public static int decorViewHeight;
 
         static AndroidJavaObject activity;
-        static readonly Dictionary<string, Dictionary<string, object>> statics = new Dictionary<string, Dictionary<string, object>>();
 
         /// <summary>The current activity (created on first use).</summary>
         public static AndroidJavaObject currentActivity
@@ -70,7 +69,6 @@ namespace UnityEngine
             {
                 calls.Clear();
                 answers.Clear();
-                statics.Clear();
                 activity = null;
                 visibleFrameHeight = -1;
                 decorViewHeight = 0;
@@ -98,15 +96,6 @@ namespace UnityEngine
                 m?.Invoke(script, new object[] { message });
             }
             return true;
-        }
-
-        internal static Dictionary<string, object> StaticsOf(string className)
-        {
-            lock (calls)
-            {
-                if (!statics.TryGetValue(className, out var fields)) statics[className] = fields = new Dictionary<string, object>();
-                return fields;
-            }
         }
 
         internal static object Invoke(AndroidJavaObject target, string method, object[] args)
@@ -172,10 +161,7 @@ namespace UnityEngine
         internal readonly Dictionary<string, AndroidJavaObject> children = new Dictionary<string, AndroidJavaObject>();
 
         /// <summary>Only on Android; elsewhere it throws, as JNI is not there.</summary>
-        public AndroidJavaObject(string className, params object[] args) : this(className, false)
-        {
-            if (args != null && args.Length > 0) fields["<init>"] = args;
-        }
+        public AndroidJavaObject(string className) : this(className, false) { }
 
         internal AndroidJavaObject(string className, bool onDevice)
         {
@@ -224,28 +210,14 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A Java class on the stand-in device: its static fields; UnityPlayer.currentActivity is the device's activity.</summary>
+    /// <summary>A Java class on the stand-in device; the code reads only UnityPlayer.currentActivity, the device's activity.</summary>
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className, false) { }
 
-        public void CallStatic(string methodName, params object[] args) => AndroidDevice.Invoke(this, methodName, args);
-
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) =>
-            Convert<ReturnType>(AndroidDevice.Invoke(this, methodName, args));
-
-        public FieldType GetStatic<FieldType>(string fieldName)
-        {
-            if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity")
-                return Convert<FieldType>(AndroidDevice.currentActivity);
-            var statics = AndroidDevice.StaticsOf(className);
-            lock (statics) return statics.TryGetValue(fieldName, out var v) ? Convert<FieldType>(v) : default;
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
-            var statics = AndroidDevice.StaticsOf(className);
-            lock (statics) statics[fieldName] = val;
-        }
+        /// <summary>UnityPlayer.currentActivity; any other static field reads as the default value.</summary>
+        public FieldType GetStatic<FieldType>(string fieldName) =>
+            className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity"
+                ? Convert<FieldType>(AndroidDevice.currentActivity) : default;
     }
 }

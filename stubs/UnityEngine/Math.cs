@@ -72,10 +72,6 @@ namespace UnityEngine
 
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
         public static Vector3 one => new Vector3(1f, 1f, 1f);
-        public static Vector3 up => new Vector3(0f, 1f, 0f);
-        public static Vector3 down => new Vector3(0f, -1f, 0f);
-        public static Vector3 right => new Vector3(1f, 0f, 0f);
-        public static Vector3 left => new Vector3(-1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
         public static Vector3 back => new Vector3(0f, 0f, -1f);
 
@@ -205,15 +201,6 @@ namespace UnityEngine
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
             if (n == 0f) return identity;
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
-        }
-
-        public Quaternion normalized
-        {
-            get
-            {
-                float n = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
-                return n < Mathf.Epsilon ? identity : new Quaternion(x / n, y / n, z / n, w / n);
-            }
         }
 
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
@@ -358,8 +345,6 @@ namespace UnityEngine
         public Rect(float x, float y, float width, float height) { m_X = x; m_Y = y; m_Width = width; m_Height = height; }
         public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
 
-        public static Rect zero => new Rect(0f, 0f, 0f, 0f);
-
         public float x { get => m_X; set => m_X = value; }
         public float y { get => m_Y; set => m_Y = value; }
         public float width { get => m_Width; set => m_Width = value; }
@@ -388,44 +373,16 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-        public static readonly float Epsilon = float.Epsilon;
-
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int v) => Math.Abs(v);
         /// <summary>Rounds half to even, as Unity does (2.5 gives 2).</summary>
         public static float Round(float f) => (float)Math.Round(f);
-        public static float Min(float a, float b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
-        public static int Min(int a, int b) => a < b ? a : b;
-        public static int Max(int a, int b) => a > b ? a : b;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-        public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
-        /// <summary>t is clamped to 0..1.</summary>
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
-        public static float Sin(float f) => (float)Math.Sin(f);
-        public static float Cos(float f) => (float)Math.Cos(f);
     }
 
-    /// <summary>UnityEngine.Random: one shared generator.</summary>
+    /// <summary>UnityEngine.Random: only named by a using alias; nothing draws numbers.</summary>
     public static class Random
     {
-        static System.Random rng => System.Random.Shared;
-
-        /// <summary>min inclusive, max exclusive; min when they are equal.</summary>
-        public static int Range(int minInclusive, int maxExclusive)
-        {
-            if (minInclusive == maxExclusive) return minInclusive;
-            if (minInclusive < maxExclusive) return rng.Next(minInclusive, maxExclusive);
-            // Swapped bounds: Unity then returns a value in (max, min].
-            return rng.Next(maxExclusive + 1, minInclusive + 1);
-        }
-
-        /// <summary>Both ends inclusive.</summary>
-        public static float Range(float minInclusive, float maxInclusive) =>
-            minInclusive + (float)rng.NextDouble() * (maxInclusive - minInclusive);
     }
 
     static class MathFormat

@@ -1,10 +1,7 @@
 // Stand-in for the Unity engine's web requests (WWW, WWWForm, UnityEngine.Networking), for running the project's scripts outside Unity.
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -20,7 +17,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            transfer = Transfer.Start(url, "GET", null, null, null, 0, true);
+            transfer = Transfer.Start(url, "GET", 0, true);
         }
 
         public string url { get; }
@@ -54,23 +51,9 @@ namespace UnityEngine
         internal AudioClip() { }
     }
 
-    /// <summary>Form fields for a POST, sent url-encoded.</summary>
+    /// <summary>Form fields for a POST; a generated binding names the type, nothing adds fields.</summary>
     public class WWWForm
     {
-        readonly StringBuilder body = new StringBuilder();
-
-        public void AddField(string fieldName, string value)
-        {
-            if (body.Length > 0) body.Append('&');
-            body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
-        }
-
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-
-        public byte[] data => Encoding.UTF8.GetBytes(body.ToString());
-
-        public Dictionary<string, string> headers =>
-            new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
     }
 }
 
@@ -80,9 +63,6 @@ namespace UnityEngine.Networking
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
-        readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        byte[] uploadData;
-        string uploadType;
         Transfer transfer;
 
         public UnityWebRequest() : this(null, "GET") { }
@@ -99,21 +79,15 @@ namespace UnityEngine.Networking
         public int timeout { get; set; }
         public DownloadHandler downloadHandler { get; set; }
 
-        public static UnityWebRequest Post(string uri, WWWForm form)
-        {
-            var request = new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer() };
-            request.uploadData = form.data;
-            request.uploadType = form.headers["Content-Type"];
-            return request;
-        }
-
-        public void SetRequestHeader(string name, string value) => requestHeaders[name] = value;
+        /// <summary>A POST with an empty body: a form holds no fields here.</summary>
+        public static UnityWebRequest Post(string uri, WWWForm form) =>
+            new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer() };
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (transfer != null) throw new InvalidOperationException("UnityWebRequest has already been sent; its state cannot be altered");
             var handler = downloadHandler;
-            transfer = Transfer.Start(url, method, requestHeaders, uploadData, uploadType, timeout, handler != null,
+            transfer = Transfer.Start(url, method, timeout, handler != null,
                 t => handler?.Complete(t.data));
             return new UnityWebRequestAsyncOperation(this);
         }
@@ -136,7 +110,6 @@ namespace UnityEngine.Networking
         public ulong downloadedBytes => transfer == null ? 0UL : (ulong)Interlocked.Read(ref transfer.received);
         public long responseCode => transfer == null ? 0 : transfer.responseCode;
 
-        public void Abort() => transfer?.Abort();
         public void Dispose() => transfer?.Abort();
     }
 
@@ -178,8 +151,7 @@ namespace UnityEngine.Networking
 
     /// <summary>
     /// One real request on a background task: http(s) through a shared HttpClient, file:// and plain absolute
-    /// paths through File IO, jar:file://archive!/entry from a zip. Error text on failure or HTTP status 400
-    /// and above; the data is then empty.
+    /// paths through File IO. Error text on failure or HTTP status 400 and above; the data is then empty.
     /// </summary>
     sealed class Transfer
     {
@@ -196,7 +168,6 @@ namespace UnityEngine.Networking
         internal long received;
         internal long expected = -1;
         internal byte[] data = Array.Empty<byte>();
-        internal readonly Dictionary<string, string> responseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         internal float Progress
         {
@@ -208,18 +179,16 @@ namespace UnityEngine.Networking
             }
         }
 
-        internal static Transfer Start(string url, string method, Dictionary<string, string> headers, byte[] body,
-            string bodyType, int timeoutSeconds, bool keepData, Action<Transfer> finished = null)
+        internal static Transfer Start(string url, string method, int timeoutSeconds, bool keepData, Action<Transfer> finished = null)
         {
             var t = new Transfer();
-            var headerCopy = headers == null ? new Dictionary<string, string>() : new Dictionary<string, string>(headers);
             if (timeoutSeconds > 0) t.cancel.CancelAfter(TimeSpan.FromSeconds(timeoutSeconds));
             Task.Run(async () =>
             {
                 byte[] result = Array.Empty<byte>();
                 try
                 {
-                    result = await t.Fetch(url ?? "", method ?? "GET", headerCopy, body, bodyType, keepData);
+                    result = await t.Fetch(url ?? "", method ?? "GET", keepData);
                 }
                 catch (OperationCanceledException)
                 {
@@ -247,12 +216,10 @@ namespace UnityEngine.Networking
             cancel.Cancel();
         }
 
-        async Task<byte[]> Fetch(string url, string method, Dictionary<string, string> headers, byte[] body, string bodyType, bool keepData)
+        async Task<byte[]> Fetch(string url, string method, bool keepData)
         {
             if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
-                return await FetchHttp(url, method, headers, body, bodyType, keepData);
-            if (url.StartsWith("jar:file://", StringComparison.OrdinalIgnoreCase))
-                return FromJar(url.Substring("jar:file://".Length));
+                return await FetchHttp(url, method, keepData);
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
                 return FromFile(url.Substring("file://".Length));
             if (url.Length > 0 && !url.Contains("://") && Path.IsPathRooted(url))
@@ -260,25 +227,12 @@ namespace UnityEngine.Networking
             throw new Exception("Cannot resolve destination host: unsupported URL '" + url + "'");
         }
 
-        async Task<byte[]> FetchHttp(string url, string method, Dictionary<string, string> headers, byte[] body, string bodyType, bool keepData)
+        async Task<byte[]> FetchHttp(string url, string method, bool keepData)
         {
             using var request = new HttpRequestMessage(new HttpMethod(method), url);
-            if (body != null)
-            {
-                request.Content = new ByteArrayContent(body);
-                if (bodyType != null) request.Content.Headers.ContentType = MediaTypeHeaderValue.Parse(bodyType);
-            }
-            foreach (var pair in headers)
-                if (!request.Headers.TryAddWithoutValidation(pair.Key, pair.Value))
-                    request.Content?.Headers.TryAddWithoutValidation(pair.Key, pair.Value);
 
             using var response = await http.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, cancel.Token);
             responseCode = (long)response.StatusCode;
-            lock (responseHeaders)
-            {
-                foreach (var h in response.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
-                foreach (var h in response.Content.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
-            }
             Interlocked.Exchange(ref expected, response.Content.Headers.ContentLength ?? -1);
 
             var kept = new MemoryStream();
@@ -306,28 +260,6 @@ namespace UnityEngine.Networking
                 else throw new Exception("Cannot connect to destination host: no file " + path);
             }
             var bytes = File.ReadAllBytes(path);
-            Interlocked.Exchange(ref expected, bytes.Length);
-            Interlocked.Exchange(ref received, bytes.Length);
-            responseCode = 200;
-            return bytes;
-        }
-
-        /// <summary>archive!/entry: an entry of a zip file (an APK's assets).</summary>
-        byte[] FromJar(string path)
-        {
-            int bang = path.IndexOf('!');
-            if (bang < 0) throw new Exception("Cannot connect to destination host: no '!' in jar URL " + path);
-            string archive = path.Substring(0, bang);
-            string entryName = path.Substring(bang + 1).Replace('\\', '/');
-            while (entryName.Contains("//")) entryName = entryName.Replace("//", "/");
-            entryName = entryName.TrimStart('/');
-            if (!File.Exists(archive)) throw new Exception("Cannot connect to destination host: no archive " + archive);
-            using var zip = ZipFile.OpenRead(archive);
-            var entry = zip.GetEntry(entryName) ?? throw new Exception("Cannot connect to destination host: no entry " + entryName + " in " + archive);
-            using var stream = entry.Open();
-            var kept = new MemoryStream();
-            stream.CopyTo(kept);
-            var bytes = kept.ToArray();
             Interlocked.Exchange(ref expected, bytes.Length);
             Interlocked.Exchange(ref received, bytes.Length);
             responseCode = 200;

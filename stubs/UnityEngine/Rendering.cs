@@ -73,8 +73,6 @@ namespace UnityEngine
         public static void DrawRay(Vector3 from, Vector3 direction) { }
     }
 
-    /// <summary>Named by a `using static` in the project's code; nothing is used from it.</summary>
-
     /// <summary>Plays nothing: keeps the parameters it is given, readable by name.</summary>
     public class Animator : Behaviour
     {
@@ -83,10 +81,6 @@ namespace UnityEngine
         public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         /// <summary>Triggers set and not yet reset.</summary>
         public readonly HashSet<string> triggers = new HashSet<string>();
-        /// <summary>The state last asked for with Play.</summary>
-        public string playedState;
-
-        public float speed { get; set; } = 1f;
 
         public void SetFloat(string name, float value) => floats[name] = value;
         public void SetInteger(string name, int value) => integers[name] = value;
@@ -95,7 +89,6 @@ namespace UnityEngine
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
         public int GetInteger(string name) => integers.TryGetValue(name, out var v) ? v : 0;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-        public void Play(string stateName) => playedState = stateName;
     }
 
     public struct Keyframe
@@ -198,7 +191,6 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh { get; set; }
-        /// <summary>The same mesh as mesh: nothing is shared between filters here.</summary>
     }
 
     public class Renderer : Component
@@ -224,8 +216,6 @@ namespace UnityEngine
 
         /// <summary>Clamped to 0..1.</summary>
         public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
-        public bool interactable { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 
     public static class RectTransformUtility
@@ -253,31 +243,26 @@ namespace UnityEngine
     public static class Input
     {
         static readonly bool[] held = new bool[3];
-        static readonly int[] downFrame = { -1, -1, -1 }, upFrame = { -1, -1, -1 };
-
-        public static Vector3 mousePosition { get; set; }
+        static readonly int[] upFrame = { -1, -1, -1 };
 
         /// <summary>
         /// The host presses (true) or releases (false) mouse button 0, 1 or 2 between frames;
-        /// GetMouseButtonDown/GetMouseButtonUp read true during the next frame only.
+        /// GetMouseButtonUp reads true during the frame after a release only.
         /// </summary>
         public static void SetMouseButton(int button, bool pressed)
         {
             if (held[button] == pressed) return;
             held[button] = pressed;
-            if (pressed) downFrame[button] = Time.frameCount + 1;
-            else upFrame[button] = Time.frameCount + 1;
+            if (!pressed) upFrame[button] = Time.frameCount + 1;
         }
 
-        public static bool GetMouseButtonDown(int button) => downFrame[button] == Time.frameCount;
         public static bool GetMouseButtonUp(int button) => upFrame[button] == Time.frameCount;
 
         /// <summary>Forgets every press (for a fresh run: frame numbers start again).</summary>
         public static void ResetInputAxes()
         {
             Array.Clear(held, 0, held.Length);
-            for (int i = 0; i < 3; i++) downFrame[i] = upFrame[i] = -1;
-            mousePosition = Vector3.zero;
+            for (int i = 0; i < 3; i++) upFrame[i] = -1;
         }
     }
 

@@ -27,11 +27,8 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             if (width < 0 || height < 0) throw new ArgumentException("Texture dimensions must not be negative");
-            format = textureFormat;
             Allocate(width, height);
         }
-
-        public TextureFormat format { get; }
 
         void Allocate(int w, int h)
         {
@@ -140,8 +137,6 @@ namespace UnityEngine
             if (x < 0 || y < 0 || w < 0 || h < 0 || x + w > width || y + h > height)
                 throw new ArgumentException("Texture2D block (" + x + ", " + y + ", " + w + ", " + h + ") is outside " + width + "x" + height);
         }
-
-        static int Clamp(int v, int size) => Math.Max(0, Math.Min(size - 1, v));
     }
 
     public class RenderTexture : Texture
@@ -154,7 +149,6 @@ namespace UnityEngine
         }
 
         public int depth { get; set; }
-        public static RenderTexture active { get; set; }
     }
 
     public class Sprite : Object
@@ -162,19 +156,18 @@ namespace UnityEngine
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Rect textureRect => rect;
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
+        /// <summary>Nothing draws sprites here, so the pivot is not kept.</summary>
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             if (texture == null) throw new ArgumentNullException(nameof(texture));
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+            return new Sprite { texture = texture, rect = rect };
         }
     }
 
     /// <summary>
     /// Assets under a Resources folder that the host names in <see cref="folder"/>: every PNG/JPG is one
-    /// Sprite (or Texture2D) named by its file name without extension.
+    /// Sprite named by its file name without extension.
     /// </summary>
     public static class Resources
     {
@@ -189,14 +182,10 @@ namespace UnityEngine
             var found = new List<T>();
             foreach (var file in Files(path))
             {
-                var asset = LoadFile(file, typeof(T));
-                if (asset is T t) found.Add(t);
+                if (LoadSprite(file) is T t) found.Add(t);
             }
             return found.ToArray();
         }
-
-        public static T Load<T>(string path) where T : Object =>
-            ImageFile(path) is string file ? LoadFile(file, typeof(T)) as T : null;
 
         static IEnumerable<string> Files(string path)
         {
@@ -218,25 +207,19 @@ namespace UnityEngine
 
         static bool IsImage(string file) => imageTypes.Contains(Path.GetExtension(file).ToLowerInvariant());
 
-        static Object LoadFile(string file, Type wanted)
+        static Sprite LoadSprite(string file)
         {
             var texture = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(file) };
             if (!texture.LoadImage(File.ReadAllBytes(file))) return null;
-            if (wanted.IsAssignableFrom(typeof(Sprite)))
-            {
-                var sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-                sprite.name = texture.name;
-                return sprite;
-            }
-            return wanted.IsAssignableFrom(typeof(Texture2D)) ? texture : null;
+            var sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+            sprite.name = texture.name;
+            return sprite;
         }
     }
 
     public class AssetBundle : Object
     {
-        /// <summary>No bundles are ever loaded here; the call is counted.</summary>
-        public static int unloadAllCalls;
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) => unloadAllCalls++;
+        /// <summary>No bundles are ever loaded here, so there is nothing to unload.</summary>
+        public static void UnloadAllAssetBundles(bool unloadAllObjects) { }
     }
 }

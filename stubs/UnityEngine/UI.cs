@@ -41,19 +41,7 @@ namespace UnityEngine.UI
     {
         public bool interactable { get; set; } = true;
 
-        /// <summary>False when not interactable, or when an enabled CanvasGroup on it or above says so (up to one that ignores its parents).</summary>
-        public virtual bool IsInteractable()
-        {
-            if (!interactable) return false;
-            for (var t = transform; t != null; t = t.parent)
-            {
-                var group = t.GetComponent<CanvasGroup>();
-                if (group == null || !group.enabled) continue;
-                if (!group.interactable) return false;
-                if (group.ignoreParentGroups) break;
-            }
-            return true;
-        }
+        public virtual bool IsInteractable() => interactable;
     }
 
     /// <summary>onClick runs when a test or the host invokes it, or on a left (or null) pointer click while the button is active and interactable.</summary>
@@ -72,26 +60,12 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>value is clamped to minValue..maxValue; onValueChanged runs when the clamped value changes.</summary>
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float> { }
+        float m_Value;
 
-        float m_MinValue = 0f, m_MaxValue = 1f, m_Value;
-
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
-        public float value { get => m_Value; set => Set(value); }
-
-        void Set(float input)
-        {
-            float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-            if (m_Value == newValue) return;
-            m_Value = newValue;
-            onValueChanged.Invoke(newValue);
-        }
+        /// <summary>Clamped to 0..1.</summary>
+        public float value { get => m_Value; set => m_Value = Mathf.Clamp01(value); }
     }
 
     public class InputField : Selectable

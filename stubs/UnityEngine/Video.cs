@@ -39,14 +39,5 @@ namespace UnityEngine.Video
             Prepare();
             if (isPrepared) isPlaying = true;
         }
-
-
-        /// <summary>Stops, goes back to frame 0 and drops the preparation, as in Unity.</summary>
-        public void Stop()
-        {
-            isPlaying = false;
-            isPrepared = false;
-            frame = 0;
-        }
     }
 }

@@ -41,14 +41,12 @@ namespace UpdateServer
     }
 
     /// <summary>
-    /// Serves <see cref="ContentRoot"/> at <see cref="Url"/> (http://127.0.0.1:PORT) with GET, HEAD and single byte ranges.
+    /// Serves <see cref="ContentRoot"/> at <see cref="Url"/> (http://127.0.0.1:PORT) with GET, HEAD and "bytes=N-" ranges.
     /// The client asks for Url + "/AssetBundles/updateInfo.txt", Url + "/AssetBundles/Android/Version.txt",
     /// Url + "/AssetBundles/Android/&lt;file&gt;" and Url + "/app/xj&lt;targetVersion&gt;.apk".
     /// </summary>
     public sealed class AssetServer : IDisposable
     {
-        public const string AndroidFolder = "AssetBundles/Android";
-
         readonly TcpListener listener;
         readonly CancellationTokenSource stop = new CancellationTokenSource();
         readonly List<TcpClient> clients = new List<TcpClient>();
@@ -282,7 +280,7 @@ namespace UpdateServer
                     string[] first = lines[0].Split(' ');
                     if (first.Length != 3)
                     {
-                        await SendEmpty(stream, 400, false, null);
+                        await SendEmpty(stream, 400, false);
                         return;
                     }
                     var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -295,29 +293,9 @@ namespace UpdateServer
                         }
                     }
 
-                    // A request body (none expected) is read and dropped.
-                    if (headers.TryGetValue("Content-Length", out string cl) && long.TryParse(cl, out long bodyLength) && bodyLength > 0)
-                    {
-                        long fromBuffer = Math.Min(bodyLength, filled);
-                        Buffer.BlockCopy(buf, (int)fromBuffer, buf, 0, filled - (int)fromBuffer);
-                        filled -= (int)fromBuffer;
-                        bodyLength -= fromBuffer;
-                        var sink = new byte[8192];
-                        while (bodyLength > 0)
-                        {
-                            int n = await stream.ReadAsync(sink.AsMemory(0, (int)Math.Min(sink.Length, bodyLength)), stop.Token);
-                            if (n == 0)
-                            {
-                                return;
-                            }
-                            bodyLength -= n;
-                        }
-                    }
-
+                    // The client sends GET and HEAD only, so there is no request body to read.
                     headers.TryGetValue("Connection", out string connection);
-                    bool keepAlive = first[2] == "HTTP/1.1"
-                        ? !string.Equals(connection, "close", StringComparison.OrdinalIgnoreCase)
-                        : string.Equals(connection, "keep-alive", StringComparison.OrdinalIgnoreCase);
+                    bool keepAlive = !string.Equals(connection, "close", StringComparison.OrdinalIgnoreCase);
 
                     if (!await Respond(stream, first[0], first[1], headers, keepAlive))
                     {
@@ -355,11 +333,7 @@ namespace UpdateServer
         async Task<bool> Respond(NetworkStream stream, string method, string target, Dictionary<string, string> headers, bool keepAlive)
         {
             string path = target;
-            if (path.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && Uri.TryCreate(path, UriKind.Absolute, out Uri abs))
-            {
-                path = abs.AbsolutePath;
-            }
-            int cut = path.IndexOfAny(new[] { '?', '#' });
+            int cut = path.IndexOf('?');
             if (cut >= 0)
             {
                 path = path.Substring(0, cut);
@@ -371,13 +345,7 @@ namespace UpdateServer
             if (forced > 0)
             {
                 Record(method, path, forced, range, 0);
-                await SendEmpty(stream, forced, keepAlive, null);
-                return keepAlive;
-            }
-            if (method != "GET" && method != "HEAD")
-            {
-                Record(method, path, 405, range, 0);
-                await SendEmpty(stream, 405, keepAlive, "Allow: GET, HEAD\r\n");
+                await SendEmpty(stream, forced, keepAlive);
                 return keepAlive;
             }
 
@@ -385,7 +353,7 @@ namespace UpdateServer
             if (file == null)
             {
                 Record(method, path, 404, range, 0);
-                await SendEmpty(stream, 404, keepAlive, null);
+                await SendEmpty(stream, 404, keepAlive);
                 return keepAlive;
             }
 
@@ -394,24 +362,16 @@ namespace UpdateServer
                 long length = fs.Length;
                 long from = 0, to = length - 1;
                 int status = 200;
-                if (range != null && ParseRange(range, length, out long rFrom, out long rTo, out bool satisfiable))
+                if (ParseRange(range, length, out long rFrom))
                 {
-                    if (!satisfiable)
-                    {
-                        Record(method, path, 416, range, 0);
-                        await SendEmpty(stream, 416, keepAlive, "Content-Range: bytes */" + length + "\r\n");
-                        return keepAlive;
-                    }
                     status = 206;
                     from = rFrom;
-                    to = rTo;
                 }
                 long count = to - from + 1;
 
                 var sb = new StringBuilder();
                 sb.Append("HTTP/1.1 ").Append(status).Append(' ').Append(Reason(status)).Append("\r\n");
-                sb.Append("Date: ").Append(DateTime.UtcNow.ToString("r", CultureInfo.InvariantCulture)).Append("\r\n");
-                sb.Append("Content-Type: ").Append(ContentType(file)).Append("\r\n");
+                sb.Append("Content-Type: application/octet-stream\r\n");
                 sb.Append("Content-Length: ").Append(count).Append("\r\n");
                 sb.Append("Accept-Ranges: bytes\r\n");
                 if (status == 206)
@@ -483,68 +443,20 @@ namespace UpdateServer
         }
 
         /// <summary>
-        /// Reads "bytes=N-", "bytes=N-M" or "bytes=-S". Returns false when the header is to be ignored
-        /// (not bytes, several ranges, malformed): the whole file is sent then.
+        /// Reads "bytes=N-", the only range the client asks for. False when there is none, it is in another
+        /// form, or N is not inside the file: the whole file is sent then.
         /// </summary>
-        static bool ParseRange(string value, long length, out long from, out long to, out bool satisfiable)
+        static bool ParseRange(string value, long length, out long from)
         {
             from = 0;
-            to = length - 1;
-            satisfiable = true;
-            if (!value.StartsWith("bytes=", StringComparison.OrdinalIgnoreCase))
-            {
-                return false;
-            }
-            string spec = value.Substring(6).Trim();
-            if (spec.Contains(','))
-            {
-                return false;
-            }
-            int dash = spec.IndexOf('-');
-            if (dash < 0)
-            {
-                return false;
-            }
-            string a = spec.Substring(0, dash).Trim();
-            string b = spec.Substring(dash + 1).Trim();
-            if (a.Length == 0)
-            {
-                if (!long.TryParse(b, NumberStyles.None, CultureInfo.InvariantCulture, out long suffix))
-                {
-                    return false;
-                }
-                if (suffix == 0 || length == 0)
-                {
-                    satisfiable = false;
-                    return true;
-                }
-                from = Math.Max(0, length - suffix);
-                return true;
-            }
-            if (!long.TryParse(a, NumberStyles.None, CultureInfo.InvariantCulture, out from))
-            {
-                return false;
-            }
-            if (b.Length > 0)
-            {
-                if (!long.TryParse(b, NumberStyles.None, CultureInfo.InvariantCulture, out long last) || last < from)
-                {
-                    return false;
-                }
-                to = Math.Min(last, length - 1);
-            }
-            if (from >= length)
-            {
-                satisfiable = false;
-            }
-            return true;
+            return value != null && value.StartsWith("bytes=", StringComparison.OrdinalIgnoreCase) && value.EndsWith("-")
+                && long.TryParse(value.AsSpan(6, value.Length - 7), NumberStyles.None, CultureInfo.InvariantCulture, out from)
+                && from < length;
         }
 
-        async Task SendEmpty(NetworkStream stream, int status, bool keepAlive, string extraHeaders)
+        async Task SendEmpty(NetworkStream stream, int status, bool keepAlive)
         {
             string text = "HTTP/1.1 " + status + " " + Reason(status) + "\r\n"
-                + "Date: " + DateTime.UtcNow.ToString("r", CultureInfo.InvariantCulture) + "\r\n"
-                + (extraHeaders ?? "")
                 + "Content-Length: 0\r\n"
                 + "Connection: " + (keepAlive ? "keep-alive" : "close") + "\r\n\r\n";
             await stream.WriteAsync(Encoding.ASCII.GetBytes(text), stop.Token);
@@ -558,24 +470,10 @@ namespace UpdateServer
                 case 200: return "OK";
                 case 206: return "Partial Content";
                 case 400: return "Bad Request";
-                case 403: return "Forbidden";
                 case 404: return "Not Found";
-                case 405: return "Method Not Allowed";
-                case 416: return "Range Not Satisfiable";
                 case 500: return "Internal Server Error";
                 case 503: return "Service Unavailable";
                 default: return "Status";
-            }
-        }
-
-        static string ContentType(string file)
-        {
-            switch (Path.GetExtension(file).ToLowerInvariant())
-            {
-                case ".txt": return "text/plain; charset=utf-8";
-                case ".json": return "application/json";
-                case ".apk": return "application/vnd.android.package-archive";
-                default: return "application/octet-stream";
             }
         }
 
