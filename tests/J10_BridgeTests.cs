@@ -56,7 +56,7 @@ public class J10_BridgeTests
     }
 
     [Fact]
-    public void AndroidTool_calls_the_activity_gives_default_on_failure_and_CallOnThread_asks_for_SetBarColor()
+    public void AndroidTool_calls_the_activity_gives_default_on_failure_and_CallOnThread_calls_the_given_method()
     {
         TestEngine.Fresh(RuntimePlatform.Android);
         var tool = AndroidTool.Ins;
@@ -66,7 +66,7 @@ public class J10_BridgeTests
         tool.SDKCall("share", "t");
         tool.CallOnThread("anything", -1);
         Assert.Equal(new object[] { "t" }, AndroidDevice.CallsOf("share")[0].args);
-        Assert.Equal(new object[] { -1 }, AndroidDevice.CallsOf("SetBarColor")[0].args);
-        Assert.Empty(AndroidDevice.CallsOf("anything"));
+        Assert.Equal(new object[] { -1 }, AndroidDevice.CallsOf("anything")[0].args);
+        Assert.Empty(AndroidDevice.CallsOf("SetBarColor"));
     }
 }

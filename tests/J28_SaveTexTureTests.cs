@@ -9,13 +9,13 @@ public class J28_SaveTexTureTests
     static Texture2D Png(string file, int width, int height)
     {
         var texture = new Texture2D(width, height);
-        texture.SetPixels32(Enumerable.Range(0, width * height).Select(i => new Color32((byte)(i * 40), 200, (byte)(255 - i), 255)).ToArray());
+        texture.SetPixels(Enumerable.Range(0, width * height).Select(i => (Color)new Color32((byte)(i * 40), 200, (byte)(255 - i), 255)).ToArray());
         File.WriteAllBytes(file, texture.EncodeToPNG());
         return texture;
     }
 
     [Fact]
-    public void J28_Start_saves_each_sprite_under_Resources_as_a_png_beside_Assets_then_asks_to_open_the_folder()
+    public void J28_Start_saves_each_sprite_under_Resources_as_a_png_beside_Assets_then_asks_the_shell_to_open_the_folder()
     {
         TestEngine.Fresh(RuntimePlatform.WindowsEditor);
         var root = Directory.CreateTempSubdirectory("j28").FullName;
@@ -30,8 +30,8 @@ public class J28_SaveTexTureTests
             var go = new GameObject("saver");
             go.AddComponent<RawImage>();
             go.AddComponent<SaveTexTure>();
-            // .NET's Process.Start does not shell-open a folder (Mono's default did): it refuses, after the PNGs are written.
-            Assert.True(EngineHost.Run(1, () => TestEngine.Log.Any(l => l.StartsWith("System.ComponentModel.Win32Exception"))));
+            // The folder goes to the desktop's opener; where there is none, the open fails after the PNGs are written.
+            Assert.True(EngineHost.Run(1, () => TestEngine.Log.Any(l => l == "图片保存完毕" || l.StartsWith("System.ComponentModel.Win32Exception"))));
 
             var dir = Path.Combine(root, "game", "保存图片");
             Assert.Equal(new[] { "a.png", "b.png" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n));
@@ -39,7 +39,7 @@ public class J28_SaveTexTureTests
             {
                 var saved = new Texture2D(1, 1);
                 Assert.True(saved.LoadImage(File.ReadAllBytes(Path.Combine(dir, name + ".png"))));
-                Assert.Equal(original.GetPixels32(), saved.GetPixels32());
+                Assert.Equal(original.GetPixels(), saved.GetPixels());
             }
         }
         finally { Application.dataPath = dataPath; Resources.folder = resources; }

@@ -83,7 +83,7 @@ public class AndroidTool : MonoBehaviour
             jo.Call("runOnUiThread", new AndroidJavaRunnable(
         () =>
         {
-            jo.Call("SetBarColor", param);
+            jo.Call(method, param);
         })); ;
 
         }

@@ -57,7 +57,7 @@ public class SaveTexTure : MonoBehaviour
             SaveTexture(ri.texture as Texture2D, spr.name);
         }
         // Opening the folder through the OS shell works only on desktop platforms.
-        Process.Start(dir);
+        Process.Start(new ProcessStartInfo(dir) { UseShellExecute = true });
         print("图片保存完毕");
 
     }

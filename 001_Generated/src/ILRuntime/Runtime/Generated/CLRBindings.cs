@@ -22,8 +22,7 @@ namespace ILRuntime.Runtime.Generated
             TMPro_TextMeshPro_Binding.Register(app);
             TMPro_TMP_Text_Binding.Register(app);
             EventSprite_Binding.Register(app);
-            // FileSystemInfo, TextWriter, Stream, Behaviour, Component and similar base types get
-            // their own lines. A binding built like BridgeManager_Binding, with DeclaredOnly,
+            // A binding built like BridgeManager_Binding, with DeclaredOnly,
             // covers only members its own type declares, and inherited members resolve to the base
             // type's declaration.
             UnityEngine_Networking_UnityWebRequest_Binding.Register(app);
