@@ -42,7 +42,7 @@ public class J08_DebugLogPanelTests
         catch (Exception e) { Debug.LogException(e); }
         Assert.Matches("^Exception:System.InvalidOperationException: boom stack: .*Errors_keep", Last());
         var before = helper.logInfoText.text;
-        Debug.LogWarning("warned");
+        typeof(DebugHelper).GetMethod("HandleLog", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(helper, new object[] { "warned", "", LogType.Warning });
         Assert.Equal(before, helper.logInfoText.text);
 
         for (int i = 0; i < 60; i++) Debug.Log(i.ToString("D3") + new string('x', 97));
@@ -68,9 +68,9 @@ public class J08_DebugLogPanelTests
         Assert.Equal("已导出到剪贴板", LocalController.UI.speak.text);
         Assert.Empty(AndroidDevice.CallsOf("CopyClip"));
 
-        Assert.Equal(LocalController.UI.transform.GetSiblingIndex(), GameManager.ins.transform.childCount - 1);
+        Assert.Same(LocalController.UI.transform, GameManager.ins.transform.GetChild(GameManager.ins.transform.childCount - 1));
         helper.GetComponent<MyToggle>().OnPointerClick(new PointerEventData(EventSystem.current));
-        Assert.Equal(helper.transform.GetSiblingIndex(), GameManager.ins.transform.childCount - 1);
+        Assert.Same(helper.transform, GameManager.ins.transform.GetChild(GameManager.ins.transform.childCount - 1));
 
         helper.gameObject.SetActive(false);
         Debug.Log("not captured");

@@ -89,11 +89,11 @@ public class J16_ToggleTests
         var clear = new GameObject("clear");
         clear.SetActive(false);
         var see = clear.AddComponent<Image>();
-        see.color = Color.clear;
+        see.color = new Color(0, 0, 0, 0);
         var c = clear.AddComponent<MyToggle>();
         clear.SetActive(true);
         c.OnPointerDown(press);
-        Assert.Equal(Color.clear, see.color); // a see-through Image is never tinted
+        Assert.Equal(new Color(0, 0, 0, 0), see.color); // a see-through Image is never tinted
     }
 
     [Fact]

@@ -19,9 +19,9 @@ public class J22_AnimatorControllerTests
         ac.SetTrigger("jump,ignored");
         foreach (var a in ac.animators)
         {
-            Assert.Equal(1.5f, a.GetFloat("speed"));
-            Assert.Equal(3, a.GetInteger("level"));
-            Assert.True(a.GetBool("open"));
+            Assert.Equal(1.5f, a.floats["speed"]);
+            Assert.Equal(3, a.integers["level"]);
+            Assert.True(a.bools["open"]);
             Assert.Equal(new[] { "jump" }, a.triggers);
         }
         Assert.Throws<IndexOutOfRangeException>(() => ac.SetInt("level"));

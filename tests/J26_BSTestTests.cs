@@ -8,8 +8,8 @@ public class J26_BSTestTests
     {
         TestEngine.Fresh(RuntimePlatform.Android);
         var bs = new GameObject("bs").AddComponent<BSTest>();
-        // Start moves key 1 to (3, 0.5); its tangent stays: at x = 1.5 the curve gives 1.375.
-        bs.curve = new AnimationCurve(new Keyframe(0, 0, 0, 2), new Keyframe(1, 1, -1, 0));
+        // Start moves key 1 to (3, 0.5): at x = 1.5, half way between the flat keys, the curve gives 1.25.
+        bs.curve = new AnimationCurve(new Keyframe(0, 2), new Keyframe(1, 1));
         var t = bs.transform;
         void Hold(string label, int frames) { GUILayout.heldLabel = label; for (int i = 0; i < frames; i++) EngineHost.Frame(); GUILayout.heldLabel = null; }
 
@@ -20,7 +20,7 @@ public class J26_BSTestTests
         Hold("复位", 1);
         Assert.Equal(Vector3.zero, t.position);
         Hold("自定义变速2", 75); // x = 1.5 after 75 frames of 0.02 s
-        Assert.Equal(13.75f, t.position.z, 2);
+        Assert.Equal(12.5f, t.position.z, 2);
         Hold("复位", 1);
         Hold("自定义变速", 75); // clamped at the target
         Assert.Equal(10f, t.position.z, 4);

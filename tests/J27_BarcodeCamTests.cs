@@ -36,7 +36,7 @@ public class J27_BarcodeCamTests
 
         var content = Directory.CreateTempSubdirectory("qr-server").FullName;
         var png = new Texture2D(200, 120);
-        png.SetPixels32(pixels);
+        png.SetPixels(pixels.Select(p => (Color)p).ToArray());
         File.WriteAllBytes(Path.Combine(content, "qr.png"), png.EncodeToPNG());
         using var server = new AssetServer(content);
         var cam = Cam();
@@ -45,7 +45,7 @@ public class J27_BarcodeCamTests
         Assert.True(EngineHost.Run(10, () => cam.img.sprite != null));
         var texture = cam.img.sprite.texture;
         Assert.Equal(new Rect(0, 0, 200, 120), cam.img.sprite.rect);
-        Assert.Equal(text, Decode(texture.GetPixels32(), texture.width, texture.height));
+        Assert.Equal(text, Decode(texture.GetPixels().Select(p => (Color32)p).ToArray(), texture.width, texture.height));
     }
 
     [Fact]

@@ -245,46 +245,33 @@ namespace ILRuntime.Runtime.Enviorment
     }
 
     /// <summary>
-    /// Keeps the delegate signatures scripts may use (Action/Func shapes) and the convertors that turn
-    /// such a delegate into another delegate type a CLR API takes.
+    /// Takes the delegate signatures scripts may use (Action/Func shapes) and keeps the convertors that
+    /// turn such a delegate into another delegate type a CLR API takes. Scripts run here as CLR code,
+    /// so their delegates already have every shape and the signatures need no record.
     /// </summary>
     public class DelegateManager
     {
-        readonly List<Type> methodDelegates = new List<Type>();
-        readonly List<Type> functionDelegates = new List<Type>();
         readonly Dictionary<Type, Func<Delegate, Delegate>> convertors = new Dictionary<Type, Func<Delegate, Delegate>>();
 
         internal DelegateManager()
         {
         }
 
-        /// <summary>The registered Action types, each once.</summary>
-        public IReadOnlyList<Type> MethodDelegates => methodDelegates;
-
-        /// <summary>The registered Func types, each once.</summary>
-        public IReadOnlyList<Type> FunctionDelegates => functionDelegates;
-
         /// <summary>Target delegate type → its convertor (the last one registered for that type).</summary>
         public IReadOnlyDictionary<Type, Func<Delegate, Delegate>> DelegateConvertors => convertors;
 
-        public void RegisterMethodDelegate<T1>() => AddOnce(methodDelegates, typeof(Action<T1>));
-        public void RegisterMethodDelegate<T1, T2>() => AddOnce(methodDelegates, typeof(Action<T1, T2>));
-        public void RegisterMethodDelegate<T1, T2, T3>() => AddOnce(methodDelegates, typeof(Action<T1, T2, T3>));
-        public void RegisterMethodDelegate<T1, T2, T3, T4>() => AddOnce(methodDelegates, typeof(Action<T1, T2, T3, T4>));
+        public void RegisterMethodDelegate<T1>() { }
+        public void RegisterMethodDelegate<T1, T2>() { }
+        public void RegisterMethodDelegate<T1, T2, T3>() { }
+        public void RegisterMethodDelegate<T1, T2, T3, T4>() { }
 
-        public void RegisterFunctionDelegate<T1, TResult>() => AddOnce(functionDelegates, typeof(Func<T1, TResult>));
-        public void RegisterFunctionDelegate<T1, T2, TResult>() => AddOnce(functionDelegates, typeof(Func<T1, T2, TResult>));
-        public void RegisterFunctionDelegate<T1, T2, T3, T4, TResult>() => AddOnce(functionDelegates, typeof(Func<T1, T2, T3, T4, TResult>));
+        public void RegisterFunctionDelegate<T1, TResult>() { }
+        public void RegisterFunctionDelegate<T1, T2, TResult>() { }
+        public void RegisterFunctionDelegate<T1, T2, T3, T4, TResult>() { }
 
         public void RegisterDelegateConvertor<T>(Func<Delegate, Delegate> action)
         {
             convertors[typeof(T)] = action;
-        }
-
-        static void AddOnce(List<Type> list, Type type)
-        {
-            if (!list.Contains(type))
-                list.Add(type);
         }
     }
 }

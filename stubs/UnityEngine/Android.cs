@@ -145,8 +145,6 @@ namespace UnityEngine
                     return null;
                 case "height":
                     return target.Get<int>("bottom") - target.Get<int>("top");
-                case "width":
-                    return target.Get<int>("right") - target.Get<int>("left");
                 default:
                     return null;
             }

@@ -300,7 +300,6 @@ namespace UnityEngine
         public static Color black => new Color(0f, 0f, 0f, 1f);
         /// <summary>Unity's yellow is slightly orange, not (1, 1, 0).</summary>
         public static Color yellow => new Color(1f, 235f / 255f, 4f / 255f, 1f);
-        public static Color clear => new Color(0f, 0f, 0f, 0f);
 
         /// <summary>Approximate, as in Unity (compared as a 4-vector).</summary>
         public static bool operator ==(Color c, Color d) => new Vector4(c.r, c.g, c.b, c.a) == new Vector4(d.r, d.g, d.b, d.a);

@@ -108,7 +108,6 @@ namespace UnityEngine.Networking
         /// <summary>-1 before sending; received / Content-Length while running (0 when the length is unknown); 1 when done.</summary>
         public float downloadProgress => transfer == null ? -1f : transfer.Progress;
         public ulong downloadedBytes => transfer == null ? 0UL : (ulong)Interlocked.Read(ref transfer.received);
-        public long responseCode => transfer == null ? 0 : transfer.responseCode;
 
         public void Dispose() => transfer?.Abort();
     }

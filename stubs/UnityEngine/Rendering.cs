@@ -86,30 +86,23 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => integers[name] = value;
         public void SetBool(string name, bool value) => bools[name] = value;
         public void SetTrigger(string name) => triggers.Add(name);
-        public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
-        public int GetInteger(string name) => integers.TryGetValue(name, out var v) ? v : 0;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
     }
 
     public struct Keyframe
     {
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
+        public Keyframe(float time, float value)
         {
-            this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
+            this.time = time; this.value = value;
         }
 
         public float time { get; set; }
         public float value { get; set; }
-        public float inTangent { get; set; }
-        public float outTangent { get; set; }
     }
 
     /// <summary>
     /// keys hands out a copy (changing it changes nothing until it is assigned back) and is kept
-    /// sorted by time. Evaluate: cubic Hermite between neighbouring keys using the left key's out
-    /// tangent and the right key's in tangent; an infinite tangent holds the left value (a step);
-    /// before the first key and after the last the end values hold; no keys give 0.
+    /// sorted by time. Evaluate: cubic Hermite between neighbouring keys with the flat tangents a
+    /// Keyframe(time, value) has; before the first key and after the last the end values hold; no keys give 0.
     /// </summary>
     [Serializable]
     public class AnimationCurve
@@ -134,11 +127,8 @@ namespace UnityEngine
             int i = 1;
             while (m_Keys[i].time < time) i++;
             Keyframe a = m_Keys[i - 1], b = m_Keys[i];
-            if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value;
-            float dt = b.time - a.time;
-            float s = (time - a.time) / dt, s2 = s * s, s3 = s2 * s;
-            return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * a.outTangent * dt
-                 + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * b.inTangent * dt;
+            float s = (time - a.time) / (b.time - a.time), s2 = s * s, s3 = s2 * s;
+            return (2 * s3 - 3 * s2 + 1) * a.value + (-2 * s3 + 3 * s2) * b.value;
         }
     }
 

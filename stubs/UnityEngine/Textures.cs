@@ -106,14 +106,6 @@ namespace UnityEngine
                     pixels[(y + row) * width + x + col] = colors[row * blockWidth + col];
         }
 
-        public Color32[] GetPixels32() => (Color32[])pixels.Clone();
-
-        public void SetPixels32(Color32[] colors)
-        {
-            if (colors == null || colors.Length < pixels.Length) throw new ArgumentException("Array size must be at least width*height");
-            Array.Copy(colors, pixels, pixels.Length);
-        }
-
         /// <summary>Nothing to upload: pixels are already where they are read from.</summary>
         public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
 
