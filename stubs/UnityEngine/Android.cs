@@ -137,9 +137,7 @@ namespace UnityEngine
                 case "getWindowVisibleDisplayFrame":
                     if (args.Length > 0 && args[0] is AndroidJavaObject rect)
                     {
-                        rect.fields["left"] = 0;
                         rect.fields["top"] = 0;
-                        rect.fields["right"] = Screen.width;
                         rect.fields["bottom"] = visibleFrameHeight >= 0 ? visibleFrameHeight : Screen.height;
                     }
                     return null;
