@@ -33,6 +33,7 @@ public class J02_HotUpdateTests
         using var server = TestEngine.StartApp(prepare: s =>
         {
             File.WriteAllText(s.ContentRoot + "/AssetBundles/Android/same.txt", "same");
+            File.WriteAllText(s.ContentRoot + "/AssetBundles/Android/notes.txt", "notes");
             File.WriteAllText(s.ContentRoot + "/escape.txt", "out");
             s.WriteVersionFiles();
             var version = JsonNode.Parse(File.ReadAllText(s.ContentRoot + "/AssetBundles/Android/Version.txt"));
@@ -42,10 +43,12 @@ public class J02_HotUpdateTests
             File.WriteAllText(Local("HotFix/IL.dll"), "an older package");
             File.WriteAllText(Local("same.txt"), "same");
             File.WriteAllText(Local("HotFix/gone.bundle"), "no longer listed");
+            Directory.CreateDirectory(Local("notes.txt/old")); // a folder where a downloaded file goes
         });
         Assert.Equal(1, Requests(server, "GET /AssetBundles/Android/HotFix/IL.dll 200"));
         Assert.Equal(0, Requests(server, "GET /AssetBundles/Android/same.txt"));
         Assert.False(File.Exists(Local("HotFix/gone.bundle")));
+        Assert.Equal("notes", File.ReadAllText(Local("notes.txt")));
         Assert.Equal(0, Requests(server, "GET /escape.txt"));
         Assert.False(File.Exists(Application.persistentDataPath + "/escape.txt"));
         Assert.Contains("[HotFix] Manager.InitManager(" + GameManager.ins.name + ")", TestEngine.Log);
@@ -79,6 +82,16 @@ public class J02_HotUpdateTests
             Assert.Equal(3, Requests(server, "GET /AssetBundles/Android/Version.txt 500"));
             Assert.Equal(failed, LocalController.UI.speak.text);
             Assert.Equal("正在登陆。。。", LocalController.UI.notice_t.text);
+        }
+
+        // Without updateInfo.txt the defaults hold, and Version.txt still has its own 3 tries.
+        int versions = 0;
+        using (var server = TestEngine.StartApp(prepare: s => s.StatusFor = path =>
+            path.EndsWith("updateInfo.txt") || path.EndsWith("Version.txt") && ++versions <= 2 ? 500 : 0))
+        {
+            Assert.Equal(3, Requests(server, "GET /AssetBundles/updateInfo.txt 500"));
+            Assert.Equal(1, Requests(server, "GET /AssetBundles/Android/Version.txt 200"));
+            Assert.Contains("[HotFix] Manager.InitManager(" + GameManager.ins.name + ")", TestEngine.Log);
         }
     }
 

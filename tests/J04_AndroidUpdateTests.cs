@@ -87,6 +87,10 @@ public class J04_AndroidUpdateTests : IDisposable
         server.StatusFor = path => 503;
         LocalController.UI.surebt.onClick.Invoke();
         Assert.True(EngineHost.Run(10, () => PopUp("连接失败，重新连接")));
+        int requests = 0;
+        server.StatusFor = path => ++requests > 1 ? 503 : 0; // the length is had, the download fails
+        LocalController.UI.surebt.onClick.Invoke();
+        Assert.True(EngineHost.Run(10, () => PopUp("连接失败，重新连接")));
         Assert.False(Installing());
 
         server.StatusFor = null;

@@ -53,12 +53,15 @@ public class J05_DownLoadTests
     }
 
     [Fact]
-    public void Unreachable_or_missing_file_gives_isDone_minus_1_and_errorBack()
+    public void Unreachable_missing_or_failing_file_gives_isDone_minus_1_and_errorBack()
     {
         using var server = new AssetServer(Directory.CreateTempSubdirectory("update-server").FullName);
+        File.WriteAllText(server.ContentRoot + "/failing.txt", "notes");
+        int requests = 0;
+        server.StatusFor = path => path == "/failing.txt" && ++requests > 1 ? 500 : 0; // the length is had, the download fails
         TestEngine.Fresh(RuntimePlatform.Android);
         EngineHost.realTime = true;
-        foreach (string url in new[] { "http://127.0.0.1:9/notes.txt", server.Url + "/missing.txt" })
+        foreach (string url in new[] { "http://127.0.0.1:9/notes.txt", server.Url + "/missing.txt", server.Url + "/failing.txt" })
         {
             int done = 0, failed = 0;
             var download = new DownLoad();

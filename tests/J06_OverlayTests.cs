@@ -67,7 +67,7 @@ public class J06_OverlayTests
 
         LocalController.ShowUrl("127.0.0.1/app.apk");
         ui.surebt.onClick.Invoke();
-        Assert.Equal(new[] { "http://127.0.0.1/app.apk" }, Application.openedUrls);
+        Assert.Equal(new[] { "https://127.0.0.1/app.apk" }, Application.openedUrls);
         Assert.False(Application.quitRequested);
         LocalController.ShowUrl("127.0.0.1/app.apk");
         ui.quxiaobt.onClick.Invoke();
@@ -76,17 +76,19 @@ public class J06_OverlayTests
     }
 
     [Fact]
-    public void DelayDo_runs_the_latest_action_once_after_the_delay()
+    public void DelayDo_runs_each_action_once_after_its_own_delay()
     {
         var ui = Scene();
         int first = 0, second = 0;
         ui.DelayDo(1, () => first++);
         ui.DelayDo(2, () => second++);
         EngineHost.Run(0.9f);
-        Assert.Equal(0, second);
+        Assert.Equal((0, 0), (first, second));
         EngineHost.Run(0.2f);
-        Assert.Equal(1, second);
+        Assert.Equal((1, 0), (first, second));
+        EngineHost.Run(1);
+        Assert.Equal((1, 1), (first, second));
         EngineHost.Run(2);
-        Assert.Equal((0, 1), (first, second));
+        Assert.Equal((1, 1), (first, second));
     }
 }

@@ -46,13 +46,15 @@ public class J12_PhoneCameraTests
         image.texture = null;
         camera.Openalbum(t => later = t, 1);
         Assert.Equal(new object[] { "Canvas", "xiangceRsp", 1 }, AndroidDevice.CallsOf("OpenAlbum")[1].args);
-        Answer("OpenAlbum", png);
+        var upper = Path.Combine(Application.persistentDataPath, "IMG_1.PNG"); // as many cameras name them
+        File.Copy(png, upper);
+        Answer("OpenAlbum", upper);
         Assert.True(EngineHost.Run(5, () => later != null));
-        Assert.Equal((1, (Texture)null), (done, image.texture));
+        Assert.Equal((3, 1, (Texture)null), (later.width, done, image.texture));
     }
 
     [Fact]
-    public void xiangceRsp_names_a_1x1_texture_for_other_files_ignores_null_and_Message_calls_the_path_callback()
+    public void xiangceRsp_names_a_1x1_texture_for_other_files_ignores_null_and_path_picks_answer_Message()
     {
         var camera = Start(RuntimePlatform.Android);
         Texture2D got = null;
@@ -65,9 +67,12 @@ public class J12_PhoneCameraTests
         Assert.Null(got);
 
         camera.OpenCamera(p => path = p);
-        Assert.Equal(new object[] { "Canvas", "xiangceRsp" }, AndroidDevice.CallsOf("Takephoto")[0].args);
-        camera.Message("taken.jpg");
-        Assert.Equal("taken.jpg", path);
+        Assert.Equal(new object[] { "Canvas", "Message" }, AndroidDevice.CallsOf("Takephoto")[0].args);
+        Answer("Takephoto", "/sdcard/taken.jpg");
+        Assert.Equal("/sdcard/taken.jpg", path);
+        camera.Openalbum(p => path = p, 1);
+        Answer("OpenAlbum", "/sdcard/clip.mp4");
+        Assert.Equal("/sdcard/clip.mp4", path);
 
         camera = Start(RuntimePlatform.IPhonePlayer);
         camera.Openalbum(p => path = p);

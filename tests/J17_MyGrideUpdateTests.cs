@@ -94,6 +94,7 @@ public class J17_MyGrideUpdateTests
         Action<MyGrideUpdate> Row(Direction d) => g => { g.startType = d; g.startWith = g.itemSize = g.rsize = true; g.disX = 10; g.spacing = new Vector2(10, 0); };
         Assert.Equal("60,-50 150,-50 240,-50 | 300x100", Lay(0, 1, wide, Row(Direction.leftToRinght)));
         Assert.Equal("90,-50 0,-50 -90,-50 | 300x100", Lay(0.5f, 1, wide, Row(Direction.rightToLeft)));
+        Assert.Equal("240,-50 150,-50 60,-50 | 300x100", Lay(0, 1, wide, Row(Direction.rightToLeft)));
 
         Vector2[] tall = { new Vector2(40, 30), new Vector2(40, 50), new Vector2(40, 30) };
         Action<MyGrideUpdate> Column(Direction d) => g =>

@@ -40,8 +40,8 @@ public class J20_FrameAnimationTests
 
         var seen = new List<string> { Shown(ps.transform) };
         while (rocket.activeSelf && Time.frameCount < 100) { EngineHost.Frame(); seen.Add(Shown(ps.transform)); }
-        // Frame 0 from enable, shown again when the delay has passed (frame 3), then 1, 2; ends at frame 18.
-        Assert.Equal("0,0,0,0,0,0,0,0,1,1,1,1,1,2,2,2,2,2,2", string.Join(",", seen));
+        // Nothing until the delay has passed (frame 3), then 0, 1, 2; ends at frame 18.
+        Assert.Equal("-,-,-,0,0,0,0,0,1,1,1,1,1,2,2,2,2,2,2", string.Join(",", seen));
         Assert.Equal(0.1f * 17 * 18, huojian.transform.localPosition.y, 2); // 0.2, 0.4, ... for 17 frames
     }
 

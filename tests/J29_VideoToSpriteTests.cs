@@ -44,10 +44,15 @@ public class J29_VideoToSpriteTests : System.IDisposable
     }
 
     [Fact]
-    public void Off_the_editor_captures_are_taken_but_not_written()
+    public void Captures_wait_for_the_player_to_be_prepared_and_off_the_editor_are_not_written()
     {
         TestEngine.Fresh(RuntimePlatform.Android);
         var player = Player();
+        player.url = ""; // still preparing when the capture starts
+        EngineHost.Run(0.5f);
+        Assert.DoesNotContain(TestEngine.Log, l => l.StartsWith("缩略图大小"));
+        player.url = "file:///clip.mp4";
+        player.Prepare(); // the player is ready
         EngineHost.Run(2);
         Assert.Equal(3, player.frame);
         Assert.Equal(4, TestEngine.Log.Count(l => l.StartsWith("缩略图大小")));

@@ -49,7 +49,7 @@ public class J30_TcptestTests
             Assert.True(EngineHost.Run(20, () => reader.IsCompleted));
             reader.Wait();
             Assert.Contains("连接成功", TestEngine.Log);
-            Assert.Equal(Enumerable.Range(0, 5000).Select(i => i.ToString()), got.OrderBy(int.Parse));
+            Assert.Equal(Enumerable.Range(0, 5000).Select(i => i.ToString()), got);
             UnityEngine.Object.Destroy(test.gameObject);
             EngineHost.Frame();
             Assert.Contains("关闭", TestEngine.Log);

@@ -49,16 +49,18 @@ public partial class DownLoad {
         thread = new Thread(() => {
             FileStream fileStream = new FileStream(tempPath, FileMode.OpenOrCreate, FileAccess.Write);
             nowLength = fileStream.Length;
-            long totalLength = GetLength(url + "?" + DateTime.Now.ToString());
+            long totalLength = GetLength(url + (url.Contains("?") ? "&" : "?") + DateTime.Now.ToString());
+            Stream ns = null;
+            try {
             // 当前下载位置 小于 总大小  说明下载未完成
             if (nowLength < totalLength) {
                 // 从文件流最后位置开始写
                 fileStream.Seek(nowLength, SeekOrigin.Begin);
                 // 远程http的网络文件流
-                HttpWebRequest request = WebRequest.Create(url + "?" + DateTime.Now.ToString()) as HttpWebRequest;
+                HttpWebRequest request = WebRequest.Create(url + (url.Contains("?") ? "&" : "?") + DateTime.Now.ToString()) as HttpWebRequest;
                 request.AllowAutoRedirect = true;
-                request.AddRange((int)nowLength);
-                Stream ns = request.GetResponse().GetResponseStream();
+                request.AddRange(nowLength);
+                ns = request.GetResponse().GetResponseStream();
                 // 从远程 写入本地 单次 16k
                 byte[] bytes = new byte[16 * 1024];
                 int length = ns.Read(bytes, 0, bytes.Length);
@@ -75,6 +77,11 @@ public partial class DownLoad {
                 progress = 1f;
             } else if (totalLength == -1) {
                 progress = 0;
+            }
+            } catch (Exception e) {
+                Debug.Log("下载失败 " + e.Message);
+            } finally {
+                ns?.Close();
             }
             fileStream.Close();
             fileStream.Dispose();

@@ -52,7 +52,7 @@ public class ILManager : MonoBehaviour
             {
                 // In the editor the bundle folder sits next to Assets, e.g. C:/proj/Assets becomes
                 // C:/proj/AssetBundles.
-                parentPath = "file://" + Application.dataPath.Replace("/Assets", "/AssetBundles");
+                parentPath = "file://" + Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("/Assets")) + "/AssetBundles";
                 Debug.Log("使用本地脚本 " + parentPath);
                 //相对路径      父文件夹路径强制转化为 AssetBundles  
             }
@@ -105,6 +105,7 @@ public class ILManager : MonoBehaviour
         }
 
         var pdb = www.bytes;
+        www.Dispose();
         try
         {
             // Both streams are kept in fields rather than locals so they stay referenced while the
@@ -112,9 +113,9 @@ public class ILManager : MonoBehaviour
             fs = new MemoryStream(dll);
             p = new MemoryStream(pdb);
             // The symbol stream is handed to ILRuntime only when logging is on or in the Windows
-            // editor; otherwise null is passed and the .pdb bytes are read but unused, so script
-            // stack traces carry no line information on devices without logging.
-            appdomain.LoadAssembly(fs,(GameManager.ins.isShowLog || Application.platform == RuntimePlatform.WindowsEditor) ? p : null, new ILRuntime.Mono.Cecil.Pdb.PdbReaderProvider());
+            // editor and a .pdb was read; otherwise null is passed and the .pdb bytes are unused, so
+            // script stack traces carry no line information on devices without logging.
+            appdomain.LoadAssembly(fs,(GameManager.ins.isShowLog || Application.platform == RuntimePlatform.WindowsEditor) && pdb.Length > 0 ? p : null, new ILRuntime.Mono.Cecil.Pdb.PdbReaderProvider());
 
             Debug.Log("IL 文件加载完成");
             // Bindings and delegate adapters must be registered before OnHotFixLoaded instantiates
@@ -136,8 +137,8 @@ public class ILManager : MonoBehaviour
             Debug.Log(e);
             // The exception is rethrown after the message is shown, so the coroutine ends here and
             // InitializeILRuntime and OnHotFixLoaded never run; Manager stays null and later calls
-            // into it (OnRewardVideoFinish, OnDestroy) go through appdomain.Invoke with a null
-            // instance.
+            // into it (OnRewardVideoFinish) go through appdomain.Invoke with a null instance, while
+            // OnDestroy skips it.
             throw;
         }
     }
@@ -353,7 +354,9 @@ public class ILManager : MonoBehaviour
         RegisterAction<string>();
         RegisterAction<int>();
         RegisterAction<long>();
+        appdomain.DelegateManager.RegisterMethodDelegate<long>();
         RegisterAction<double>();
+        appdomain.DelegateManager.RegisterMethodDelegate<double>();
         RegisterAction<float>();
         appdomain.DelegateManager.RegisterFunctionDelegate<int, bool>();
         appdomain.DelegateManager.RegisterDelegateConvertor<System.Predicate<int>>((act) =>
@@ -546,12 +549,13 @@ public class ILManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity calls this even when loading failed, in which case appdomain may hold no Manager type
-    /// and Manager is null.
+    /// Unity calls this even when loading failed, in which case Manager is null and there is
+    /// nothing to tell.
     /// </summary>
     public void OnDestroy()
     {
-        appdomain.Invoke("Manager", "OnDestroy", Manager);
+        if (Manager != null)
+            appdomain.Invoke("Manager", "OnDestroy", Manager);
     }
 
 

@@ -118,16 +118,18 @@ public class LocalADUI : MonoBehaviour
 
         // The time query string stops a cached remote image from being reused. A local file path
         // is used as given.
-        string url = string.IsNullOrEmpty(info.imgFilePath) ? info.imgUrl + "?" + System.DateTime.Now.ToString() : info.imgFilePath;
+        string url = string.IsNullOrEmpty(info.imgFilePath) ? info.imgUrl + (info.imgUrl.Contains("?") ? "&" : "?") + System.DateTime.Now.ToString() : info.imgFilePath;
         Debug.Log(" 开始加载图片 url "+info.imgUrl+"  file "+ info.imgFilePath + " /n 实际加载： "+url);
         WWW www = new WWW(url);
         yield return www;
         if (www.error != null)
         {
             Debug.LogError("加载头像出错 url: " + url + " error " + www.error);
+            www.Dispose();
             yield break;
         }
         Debug.Log("加载完成");
         RawImage_t.texture = www.texture;
+        www.Dispose();
     }
 }

@@ -327,6 +327,8 @@ public class UpdateAsset : MonoBehaviour
             else
             {
                 Debug.Log("连接服务器失败 updateInfo");
+                updateInfo = new UpdateInfo();
+                errorCount = 0;
             }
 
         }
@@ -541,7 +543,7 @@ public class UpdateAsset : MonoBehaviour
             {
                 //安装覆盖
                 Debug.LogError("删除之前版本冲突的文件夹 " + fileAllName);
-                Directory.Delete(fileAllName);
+                Directory.Delete(fileAllName, true);
             }
             File.WriteAllBytes(savePath + "/" + onceName, uw.downloadHandler.data);
             haveDownLength += uw.downloadHandler.data.Length;
@@ -671,6 +673,7 @@ public class UpdateAsset : MonoBehaviour
                 LocalController.UI.notice_t.text = "下载出错，准备重试 ";
                 Debug.LogError("下载出错，重试 " + uw.error+" 下载长度： "+ recordLength.ToString()+" 配置长度 "+ versionConfig.FileInfoDict[onceName].Size);
                 haveDownLength -= recordLength;
+                uw.Dispose();
                 StartCoroutine(WaitOnceDown(onceName, errorCount));
                 yield break;
             }
@@ -685,9 +688,10 @@ public class UpdateAsset : MonoBehaviour
             {
                 //安装覆盖
                 Debug.LogError("删除之前版本冲突的文件夹 " + fileAllName);
-                Directory.Delete(fileAllName);
+                Directory.Delete(fileAllName, true);
             }
             File.WriteAllBytes(savePath + "/" + onceName, uw.downloadHandler.data);
+            uw.Dispose();
         }
         nowload--;
     }
@@ -696,7 +700,7 @@ public class UpdateAsset : MonoBehaviour
     public IEnumerator CopyFromStreamToPersion()
     {
         string platform = "";
-        platform = "AssetBundles/Android";
+        platform = "AssetBundles/" + this.platform;
         System.Diagnostics.Stopwatch sp = new System.Diagnostics.Stopwatch();
         sp.Start();
         yield return StartCoroutine(CopyFromStream(platform));

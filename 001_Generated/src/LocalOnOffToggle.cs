@@ -29,11 +29,13 @@ public class LocalOnOffToggle : MonoBehaviour
         }
         transform.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(OnClick);
 
-        // When isOn starts false, UpdateUI is not called here, so both children keep their scene
-        // state.
         if (isOn)
         {
             SetOn();
+        }
+        else
+        {
+            SetOff();
         }
     }
 

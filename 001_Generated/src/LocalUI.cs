@@ -135,7 +135,7 @@ public class LocalUI : MonoBehaviour
     public void ShowUrl(string url)
     {
         // The scheme is always prefixed, so url must be passed without one.
-        this.url = "http://" + url;
+        this.url = "https://" + url;
         ShowPopUp("       发现新版本，请点确定立\n即下载更新，点取消退出。", SureUrl, Quit);
     }
 
@@ -194,24 +194,21 @@ public class LocalUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Only one pending action is stored; a second call before the first fires replaces it, and
-    /// both waits then run that one action.
+    /// Each call runs its own action once, after its own delay.
     /// </summary>
     public void DelayDo(float delayTime, Action delaydo)
     {
         this.delaydo = delaydo;
         // The coroutine runs on GameManager.ins, so it keeps going if this object is disabled.
-        GameManager.ins.StartCoroutine(WaitDo(delayTime));
+        GameManager.ins.StartCoroutine(WaitDo(delayTime, delaydo));
     }
 
-    private IEnumerator WaitDo(float delay)
+    private IEnumerator WaitDo(float delay, Action delaydo)
     {
         yield return new WaitForSeconds(delay);
         if (delaydo != null)
         {
             delaydo();
-            // Cleared after running so the action fires once even if another wait is still
-            // pending.
             delaydo = null;
         }
         yield break;

@@ -179,7 +179,7 @@ public class MyGrideUpdate : MonoBehaviour
                                 }
                                 else if (GetComponent<RectTransform>().pivot.x == 0f)
                                 {
-                                    startx = objs[0].GetComponent<RectTransform>().sizeDelta.x / 2;
+                                    startx = transform.GetComponent<RectTransform>().sizeDelta.x - objs[0].GetComponent<RectTransform>().sizeDelta.x / 2;
                                 }
                             }
 

@@ -85,7 +85,7 @@ public class PhoneCameraManager : MonoBehaviour
             if (Application.platform == RuntimePlatform.Android)
             {
                 AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                jc.GetStatic<AndroidJavaObject>("currentActivity").Call("OpenAlbum", gamobjectName, "xiangceRsp", type);
+                jc.GetStatic<AndroidJavaObject>("currentActivity").Call("OpenAlbum", gamobjectName, "Message", type);
             }
         }
     }
@@ -97,12 +97,12 @@ public class PhoneCameraManager : MonoBehaviour
             if (Application.platform == RuntimePlatform.Android)
             {
                 AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                jc.GetStatic<AndroidJavaObject>("currentActivity").Call("Takephoto", gamobjectName, "xiangceRsp");
+                jc.GetStatic<AndroidJavaObject>("currentActivity").Call("Takephoto", gamobjectName, "Message");
             }
         }
     }
 
-    //IOS获取图片的方式
+    //IOS获取图片的方式，安卓按路径回调时也走这里
     public void Message(string filenName)
     {
         Debug.Log("IOS获取到的图片名字 = " + filenName);
@@ -144,7 +144,7 @@ public class PhoneCameraManager : MonoBehaviour
         }
         // Non-image results are passed on as a 1x1 placeholder whose name carries the path; this
         // needs backT2 to be set.
-        if (imagePath.EndsWith("jpg") || imagePath.EndsWith("png") || imagePath.EndsWith("jpeg"))
+        if (imagePath.ToLower().EndsWith("jpg") || imagePath.ToLower().EndsWith("png") || imagePath.ToLower().EndsWith("jpeg"))
         {
             StartCoroutine(LoadImage(imagePath));
         }

@@ -34,8 +34,10 @@ public class PlaySprite : MonoBehaviour
         // Starting one interval back lets the first frame show as soon as playdelay has passed.
         now = Time.time - speed;
         x = 0;
-        // Shows frame 0 right away at enable, then Update steps on every speed seconds.
-        Choose();
+        // Without a playdelay frame 0 shows right away at enable, then Update steps on every speed
+        // seconds.
+        if (playdelay <= 0)
+            Choose();
     }
 
     void Choose()

@@ -24,7 +24,11 @@ public class VideoToSprite : MonoBehaviour
 
     IEnumerator WaitDo()
     {
-        // Saves a frame every 0.2 seconds; frameCount can be zero before the player is prepared.
+        // frameCount is zero until the player is prepared, so wait for that first.
+        videoPlayer.Prepare();
+        while (!videoPlayer.isPrepared)
+            yield return null;
+        // Saves a frame every 0.2 seconds.
         while (nowCount <= videoPlayer.frameCount)
         {
             yield return new WaitForSeconds(0.2f);

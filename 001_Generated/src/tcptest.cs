@@ -3,6 +3,7 @@ using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Security.Cryptography.X509Certificates;
 
 /// <summary>
@@ -20,10 +21,9 @@ public class Tcptest : MonoBehaviour {
         try {
             await client.ConnectAsync(host, port);
             Debug.Log("连接成功");
-            // The sends are not awaited, so writes overlap on the same stream and their order is
-            // not guaranteed.
+            // Each send is awaited, so the frames go out one after another, in order.
             for (int i = 0;i < 5000;i++) {
-                SendStrAsync(i.ToString());
+                await SendStrAsync(i.ToString());
             }
            
         } catch (Exception) {
@@ -40,7 +40,7 @@ public class Tcptest : MonoBehaviour {
         Send(Encoding.UTF8.GetBytes(str));
     }
 
-    public async void SendStrAsync(string str) {
+    public async Task SendStrAsync(string str) {
         try
         {
             if (client.Connected)
