@@ -114,8 +114,9 @@ public class AndroidUpdateUI : MonoBehaviour {
                 if (!System.IO.File.Exists(savePath)) {
                     LocalController.ShowMessage("未找到文件夹 " + savePath);
                 }
-                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                jc.GetStatic<AndroidJavaObject>("currentActivity").Call("InstallApk", savePath, packageName);
+                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                    activity.Call("InstallApk", savePath, packageName);
             } catch (System.Exception e) {
                 Debug.LogError("安装失败  e " + e);
             }

@@ -21,8 +21,9 @@ public class BridgeManager : MonoBehaviour
         }
         else if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            jc1.GetStatic<AndroidJavaObject>("currentActivity").Call("CopyClip", content);
+            using (AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject activity = jc1.GetStatic<AndroidJavaObject>("currentActivity"))
+                activity.Call("CopyClip", content);
         }
     }
 

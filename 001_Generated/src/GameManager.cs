@@ -171,12 +171,14 @@ public class GameManager : MonoBehaviour
     }
     void Test(string[] paths)
     {
+        if (paths == null || paths.Length == 0)
+            return;
         Debug.Log( "选择的："+paths.Length);
         foreach (var path in paths)
         {
             Debug.Log(path);
         }
-        // Only the first path is shown. An empty array throws here.
+        // Only the first path is shown.
         StartCoroutine(LoadImage(paths[0], LocalTool.FindFormatLocal(transform,"Image/RawImage").GetComponent<RawImage>()));
     }
     IEnumerator LoadImage(string imagePath, RawImage showImage)
@@ -222,7 +224,7 @@ public class GameManager : MonoBehaviour
     {
         Debug.Log( "收到返回 "+t2);
         Debug.Log(t2.name);
-        if (t2.name.EndsWith(".jpg") || t2.name.EndsWith(".jpge") || t2.name.EndsWith(".png"))
+        if (t2.name.EndsWith(".jpg") || t2.name.EndsWith(".jpeg") || t2.name.EndsWith(".png"))
         {
             Debug.Log("set ");
             LocalTool.FindFormatLocal(transform, "Image/RawImage").GetComponent<RawImage>().texture = t2;
@@ -231,6 +233,8 @@ public class GameManager : MonoBehaviour
         if (t2.name.EndsWith(".mp4"))
         {
             var video = LocalTool.FindFormatLocal(transform, "Image/RawImage").GetComponent<VideoPlayer>();
+            if (video.targetTexture != null)
+                Destroy(video.targetTexture);
             video.GetComponent<RawImage>().texture = video.targetTexture = new RenderTexture(400, 400, 0);
             
             video.url = t2.name;
@@ -382,9 +386,8 @@ public class GameManager : MonoBehaviour
         try
         {
 
-            // Builds an assembly-qualified name. An empty nameSpace gives a leading dot, as in
-            // ".GameManager,Common".
-            Type intType = Type.GetType(nameSpace + "." + className + "," + assemblyName);
+            // Builds an assembly-qualified name, as in "GameManager,Common" for an empty nameSpace.
+            Type intType = Type.GetType((string.IsNullOrEmpty(nameSpace) ? "" : nameSpace + ".") + className + "," + assemblyName);
             object intInstance = Activator.CreateInstance(intType, true);
 
             MethodInfo method = null ;

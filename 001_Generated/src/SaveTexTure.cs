@@ -19,7 +19,7 @@ public class SaveTexTure : MonoBehaviour
     void Start()
     {
         // Output folder sits beside Assets, in the project root.
-        dir = Application.dataPath.Replace("Assets", "保存图片");
+        dir = Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("Assets")) + "保存图片";
         ri = GetComponent<RawImage>();
 
         if (!Directory.Exists(dir))
@@ -55,6 +55,7 @@ public class SaveTexTure : MonoBehaviour
             yield return new WaitForEndOfFrame();
             yield return new WaitForEndOfFrame();
             SaveTexture(ri.texture as Texture2D, spr.name);
+            Destroy(ri.texture);
         }
         // Opening the folder through the OS shell works only on desktop platforms.
         Process.Start(new ProcessStartInfo(dir) { UseShellExecute = true });
