@@ -13,6 +13,7 @@ public class Swapper : MonoBehaviour
     {
         foreach (var go in character)go.SetActive(false);
         character[0].SetActive(true);
+        index = 0;
     }
 
     void OnGUI()
