@@ -17,7 +17,7 @@ public class UpdateAsset : MonoBehaviour
     public string platform;
     //记录时间的变量
     DateTime lastRecordTime;
-    Dictionary<string,string> configerDic = new Dictionary<string, string>();
+    Dictionary<string,string> configDic = new Dictionary<string, string>();
     string SV = "";
     public string SVPath = "";
     List<string> loadlist = new List<string>();
@@ -98,7 +98,7 @@ public class UpdateAsset : MonoBehaviour
         yield return StartCoroutine(LoadUpdateInfo());
 
         //核对本地/服务器配置，记录需要更新的文件
-        yield return StartCoroutine(LoadConfiger());
+        yield return StartCoroutine(LoadConfig());
         if (versionConfig == null)
         {
             SureUpdate();
@@ -121,7 +121,7 @@ public class UpdateAsset : MonoBehaviour
             Debug.Log("下载完成，用时 " + DateTime.Now.Subtract(lastRecordTime).TotalSeconds+" 准备开始校验文件");
             lastRecordTime = DateTime.Now;
 
-            VerfyFile();
+            VerifyFile();
 
             if (Application.platform == RuntimePlatform.WindowsEditor||Application.platform==RuntimePlatform.OSXEditor)
             {
@@ -136,18 +136,18 @@ public class UpdateAsset : MonoBehaviour
                 if(Application.platform == RuntimePlatform.Android)
                 {
                     minNotice = updateInfo.AndroidMinNotice;
-                    updateNotice = updateInfo.AndroidUpdateNotice==1?true:false;
+                    updateNotice = updateInfo.AndroidUpdateNotice==1;
                 }
                 else if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
                     minNotice = updateInfo.IOSMinNotice;
-                    updateNotice = updateInfo.IOSUpdateNotice == 1 ? true : false;
+                    updateNotice = updateInfo.IOSUpdateNotice == 1;
                 }
                 else
                 {
                     Debug.Log("当做安卓处理 ");
                     minNotice = updateInfo.AndroidMinNotice;
-                    updateNotice = updateInfo.AndroidUpdateNotice == 1 ? true : false;
+                    updateNotice = updateInfo.AndroidUpdateNotice == 1;
                 }
                 Debug.Log("是否需要更新提示："+ updateNotice+ " 最小提示大小："+minNotice);
 
@@ -162,11 +162,11 @@ public class UpdateAsset : MonoBehaviour
 
                     if (!Directory.Exists(savePath))
                     {
-                        LocalController.ShowPopUp("首次进入新纪，需要下载资源：" + LocalMyText.SetBlue(fixedLength.ToString()) + "M，请留意您的流量使用", SureUpdate, Cancle);
+                        LocalController.ShowPopUp("首次进入新纪，需要下载资源：" + LocalMyText.SetBlue(fixedLength.ToString()) + "M，请留意您的流量使用", SureUpdate, Cancel);
                     }
                     else
                     {
-                        LocalController.ShowPopUp("有新的资源更新，需要下载资源：" + LocalMyText.SetBlue(fixedLength.ToString()) + "M，请留意您的流量使用", SureUpdate, Cancle);
+                        LocalController.ShowPopUp("有新的资源更新，需要下载资源：" + LocalMyText.SetBlue(fixedLength.ToString()) + "M，请留意您的流量使用", SureUpdate, Cancel);
                     }
                 }
                 else
@@ -177,14 +177,13 @@ public class UpdateAsset : MonoBehaviour
                     }
                     else if (Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork)
                     {
-                        double size = minNotice;
-                        if (!Directory.Exists(savePath)&& needDownLength> size)
+                        if (!Directory.Exists(savePath)&& needDownLength> minNotice)
                         {
-                            LocalController.ShowPopUp("首次进入新纪，需要下载资源：" + LocalMyText.SetBlue(fixedLength.ToString()) + "M，您当前为移动网络，请留意您的流量使用", SureUpdate, Cancle);
+                            LocalController.ShowPopUp("首次进入新纪，需要下载资源：" + LocalMyText.SetBlue(fixedLength.ToString()) + "M，您当前为移动网络，请留意您的流量使用", SureUpdate, Cancel);
                         }
-                        else if (needDownLength > size)
+                        else if (needDownLength > minNotice)
                         {                       
-                            LocalController.ShowPopUp("本次更新资源较大，需要下载资源：" + LocalMyText.SetBlue(fixedLength.ToString()) + "M，您当前为移动网络，请留意您的流量使用", SureUpdate, Cancle);
+                            LocalController.ShowPopUp("本次更新资源较大，需要下载资源：" + LocalMyText.SetBlue(fixedLength.ToString()) + "M，您当前为移动网络，请留意您的流量使用", SureUpdate, Cancel);
                         }
                         else
                         {
@@ -198,7 +197,7 @@ public class UpdateAsset : MonoBehaviour
 
     //是否是强更
     private bool NeedUpdate() {
-        if (CoreVersion("2022.8.5", versionConfig.minVersion))
+        if (CoreVersion(GameManager.localVersion, versionConfig.minVersion))
         {
             Debug.Log("需要更新");
             return true;
@@ -243,15 +242,15 @@ public class UpdateAsset : MonoBehaviour
         DateTime fromTime = Convert.ToDateTime(fromVersion);
         DateTime targetTime = Convert.ToDateTime(targetVersion);
 
-        double differe = fromTime.Subtract(targetTime).TotalDays;
+        double difference = fromTime.Subtract(targetTime).TotalDays;
 
         //0表示相等，>0 ,超出最低版本，小版本00<00
-        if (differe > 0)
+        if (difference > 0)
         {
             Debug.Log("高于最低版，无需更新");
             return false;
         }
-        else if (differe == 0)
+        else if (difference == 0)
         {
             if (fromSmallVersion < targetSmallVersion)
             {
@@ -276,7 +275,7 @@ public class UpdateAsset : MonoBehaviour
         }
     }
 
-    IEnumerator LoadConfiger()
+    IEnumerator LoadConfig()
     {
         string path = SVPath + "/" + "Version.txt";
         Debug.Log(path);
@@ -291,7 +290,7 @@ public class UpdateAsset : MonoBehaviour
             Debug.LogError("下载配置文件出错 次数" + errorCount + uw.error);
             if (errorCount<3)
             {
-                yield return StartCoroutine(LoadConfiger());
+                yield return StartCoroutine(LoadConfig());
             }else
             {
                 Debug.Log("连接服务器失败");
@@ -371,13 +370,13 @@ public class UpdateAsset : MonoBehaviour
         gameObject.AddComponent<ILManager>();
     }
 
-    void Cancle()
+    void Cancel()
     {
         Application.Quit();
     }
 
     #region 下载更新
-    private void VerfyFile()
+    private void VerifyFile()
     {
         //目标文件
         string filePath = savePath + "/";
@@ -513,9 +512,9 @@ public class UpdateAsset : MonoBehaviour
                 yield return null;
                 //彩色文字
                 LocalController.UI.slider.gameObject.SetActive(true);
-                long dowmLength = (long)(uw.downloadProgress * versionConfig.FileInfoDict[onceName].Size);
-                float progress = (dowmLength+haveDownLength) / 1f / needDownLength;
-                string c1 = SetColor("1CC32C",((dowmLength + haveDownLength) / 1024 / 1024f).ToString("0.00") + " MB");
+                long downLength = (long)(uw.downloadProgress * versionConfig.FileInfoDict[onceName].Size);
+                float progress = (downLength+haveDownLength) / 1f / needDownLength;
+                string c1 = SetColor("1CC32C",((downLength + haveDownLength) / 1024 / 1024f).ToString("0.00") + " MB");
                 string c2 = SetColor("FD8A15", (needDownLength / 1024 / 1024f).ToString("0.00") + " MB");
 
                 LocalController.UI.progressparticulars_t.text = "下载进度:  " + c1 + " / " + c2;
@@ -528,7 +527,7 @@ public class UpdateAsset : MonoBehaviour
             {
                 LocalController.UI.notice_t.text = "下载出错，准备重试 ";
                 Debug.LogError("下载出错，重试 " + uw.error);
-                VerfyFile();
+                VerifyFile();
                 yield return StartCoroutine(this.DownLoad());
                 yield break;
             }
@@ -597,7 +596,7 @@ public class UpdateAsset : MonoBehaviour
         Debug.Log("下载更新完成用时 " + DateTime.Now.Subtract(lastRecordTime).TotalSeconds);
         if(haveError)
         {
-            VerfyFile();
+            VerifyFile();
             if(commonUpdate.Count>0)
             {
                 Debug.LogError("需要继续下载的文件数量不为0，再次开启下载 当前已用时 "+ DateTime.Now.Subtract(lastRecordTime).TotalSeconds);
@@ -643,24 +642,24 @@ public class UpdateAsset : MonoBehaviour
 
             uw.SendWebRequest();
             long recordLength = 0;
-            int stopFramCount = 0;
+            int stopFrameCount = 0;
             while (!uw.isDone && string.IsNullOrEmpty(uw.error))
             {
                 yield return new WaitForFixedUpdate();
 
-                long dowmLength = (long)(uw.downloadProgress * versionConfig.FileInfoDict[onceName].Size);
+                long downLength = (long)(uw.downloadProgress * versionConfig.FileInfoDict[onceName].Size);
 
-                haveDownLength += dowmLength - recordLength;
-                if(recordLength== dowmLength)
+                haveDownLength += downLength - recordLength;
+                if(recordLength== downLength)
                 {
-                    stopFramCount++;
+                    stopFrameCount++;
                 }
                 else
                 {
-                    stopFramCount = 0;
-                    recordLength = dowmLength;
+                    stopFrameCount = 0;
+                    recordLength = downLength;
                 }
-                if (stopFramCount >= 500)
+                if (stopFrameCount >= 500)
                 {
                     LocalController.UI.notice_t.text = "资源：" + onceName + "下载超时，正在重试。。";
                     Debug.LogError("stop下载超时，10秒没新的进度");
@@ -699,8 +698,7 @@ public class UpdateAsset : MonoBehaviour
 
     public IEnumerator CopyFromStreamToPersion()
     {
-        string platform = "";
-        platform = "AssetBundles/" + this.platform;
+        string platform = "AssetBundles/" + this.platform;
         System.Diagnostics.Stopwatch sp = new System.Diagnostics.Stopwatch();
         sp.Start();
         yield return StartCoroutine(CopyFromStream(platform));
@@ -782,22 +780,22 @@ public class UpdateAsset : MonoBehaviour
 
         uw.SendWebRequest();
         long recordLength = 0;
-        int stopFramCount = 0;
+        int stopFrameCount = 0;
         while (!uw.isDone && string.IsNullOrEmpty(uw.error))
         {
             yield return new WaitForFixedUpdate();
 
-            long dowmLength = (long)uw.downloadedBytes;
-            if (recordLength == dowmLength)
+            long downLength = (long)uw.downloadedBytes;
+            if (recordLength == downLength)
             {
-                stopFramCount++;
+                stopFrameCount++;
             }
             else
             {
-                stopFramCount = 0;
-                recordLength = dowmLength;
+                stopFrameCount = 0;
+                recordLength = downLength;
             }
-            if (stopFramCount >= 500)
+            if (stopFrameCount >= 500)
             {
                 LocalController.UI.notice_t.text = "资源：" + path + "下载超时，正在重试。。";
                 Debug.LogError("stop下载超时，10秒没新的进度");
