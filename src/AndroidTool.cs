@@ -84,7 +84,7 @@ public class AndroidTool : MonoBehaviour
         () =>
         {
             jo.Call(method, param);
-        })); ;
+        }));
 
         }
         catch (System.Exception e)

@@ -108,7 +108,7 @@ public class GameManager : MonoBehaviour
         {
             if (aBType != ABType.local)
             {
-                var dll = gameObject.AddComponent<ILManager>();
+                gameObject.AddComponent<ILManager>();
             }
         }
         else
@@ -251,8 +251,8 @@ public class GameManager : MonoBehaviour
         AndroidJavaObject currentActivity;
         try
         {
-            AndroidJavaClass UniplayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            currentActivity = UniplayerClass.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            currentActivity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
             currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
             {
                 currentActivity.Call("SetBarColor", (int)c);
@@ -358,17 +358,15 @@ public class GameManager : MonoBehaviour
             AndroidJavaObject Activity;
             try
             {
-                Activity = null;
-                AndroidJavaClass UniplayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                Activity = UniplayerClass.GetStatic<AndroidJavaObject>("currentActivity");
+                AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                Activity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
                 Activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
                 {
-                    AndroidJavaObject LayoutParams = null;
                     AndroidJavaObject Window = Activity.Call<AndroidJavaObject>("getWindow");
-                    LayoutParams = Window.Call<AndroidJavaObject>("getAttributes");
+                    AndroidJavaObject LayoutParams = Window.Call<AndroidJavaObject>("getAttributes");
                     LayoutParams.Set<float>("screenBrightness", Brightness);
                     Window.Call("setAttributes", LayoutParams);
-                })); ;
+                }));
             }
             catch (Exception)
             {

@@ -16,8 +16,8 @@ using AppDomain = ILRuntime.Runtime.Enviorment.AppDomain;
 public class ILManager : MonoBehaviour
 {
     public AppDomain appdomain;
-    private MemoryStream fs;
-    private MemoryStream p;
+    private MemoryStream dllStream;
+    private MemoryStream pdbStream;
     public static ILManager ins;
 
     private void Start()
@@ -43,8 +43,7 @@ public class ILManager : MonoBehaviour
         //接式读取dll、pdb文件，并传到AppDomain中
         
         string parentPath="";
-        string a = "";
-        a = "Android";
+        string platform = "Android";
         if (GameManager.ins.useLocalScript)
         {
            
@@ -72,7 +71,7 @@ public class ILManager : MonoBehaviour
         }
                        // The platform folder name is always Android here, including in the editor,
                        // so editor builds read Android script files.
-                       parentPath = parentPath +"/"+ a;
+                       parentPath = parentPath +"/"+ platform;
              
              
            
@@ -110,12 +109,12 @@ public class ILManager : MonoBehaviour
         {
             // Both streams are kept in fields rather than locals so they stay referenced while the
             // AppDomain holds the loaded assembly.
-            fs = new MemoryStream(dll);
-            p = new MemoryStream(pdb);
+            dllStream = new MemoryStream(dll);
+            pdbStream = new MemoryStream(pdb);
             // The symbol stream is handed to ILRuntime only when logging is on or in the Windows
             // editor and a .pdb was read; otherwise null is passed and the .pdb bytes are unused, so
             // script stack traces carry no line information on devices without logging.
-            appdomain.LoadAssembly(fs,(GameManager.ins.isShowLog || Application.platform == RuntimePlatform.WindowsEditor) && pdb.Length > 0 ? p : null, new ILRuntime.Mono.Cecil.Pdb.PdbReaderProvider());
+            appdomain.LoadAssembly(dllStream,(GameManager.ins.isShowLog || Application.platform == RuntimePlatform.WindowsEditor) && pdb.Length > 0 ? pdbStream : null, new ILRuntime.Mono.Cecil.Pdb.PdbReaderProvider());
 
             Debug.Log("IL 文件加载完成");
             // Bindings and delegate adapters must be registered before OnHotFixLoaded instantiates
@@ -148,7 +147,7 @@ public class ILManager : MonoBehaviour
         // CLR bindings are registered first so that generated redirections are in place before any
         // script code runs.
         CLRBindings.Initialize(appdomain);
-        appdomain.RegisterCrossBindingAdaptor((new CoroutineAdapter()));
+        appdomain.RegisterCrossBindingAdaptor(new CoroutineAdapter());
         // Each convertor turns a script Action or Func into the concrete delegate type a native
         // API expects; without one, passing a script lambda to that API fails at runtime with an
         // unregistered-delegate error in ILRuntime.
@@ -460,9 +459,9 @@ public class ILManager : MonoBehaviour
         appdomain.DelegateManager.RegisterDelegateConvertor<com.mob.mobpush.MobPush.OnNotifyCallback>(
             (act) =>
             {
-                return new com.mob.mobpush.MobPush.OnNotifyCallback((action, resulte) =>
+                return new com.mob.mobpush.MobPush.OnNotifyCallback((action, result) =>
                 {
-                    ((Action<System.Int32, System.Collections.Hashtable>) act).Invoke(action, resulte);
+                    ((Action<System.Int32, System.Collections.Hashtable>) act).Invoke(action, result);
                 });
             });
         appdomain.DelegateManager.RegisterMethodDelegate<System.Int32, System.String[], System.Int32, System.Int32>();
