@@ -5,7 +5,7 @@ public class AndroidUpdateUI : MonoBehaviour {
 
     private Slider slider;
     private Text loadSpeed;
-    private Text protressText;
+    private Text progressText;
     private Text updateContent_t;
     private long downLoadLength;
     private string downUrl = "";
@@ -20,7 +20,7 @@ public class AndroidUpdateUI : MonoBehaviour {
         slider = LocalTool.FindFormatLocal(transform, "popUP/Slider").GetComponent<Slider>();
         LocalTool.FindFormatLocal(transform, "popUP/shoudonggengxing").GetComponent<Button>().onClick.AddListener(OnClickShoudong);
         loadSpeed = LocalTool.FindFormatLocal(transform, "popUP/speed").GetComponent<Text>();
-        protressText = LocalTool.FindFormatLocal(transform, "popUP/Slider/progresstext").GetComponent<Text>();
+        progressText = LocalTool.FindFormatLocal(transform, "popUP/Slider/progresstext").GetComponent<Text>();
         updateContent_t = LocalTool.FindFormatLocal(transform, "popUP/bg/bg/scroll/updateContent").GetComponent<Text>();
     }
 
@@ -38,12 +38,12 @@ public class AndroidUpdateUI : MonoBehaviour {
             LocalController.ShowMessage("下载失败，下载资源不存在", 99f);
             return;
         }
-        float showlength = Mathf.Round((float)downLoadLength / 1024f / 1024f);
+        float showlength = Mathf.Round(downLoadLength / 1024f / 1024f);
         Debug.Log("需要下载的大小  " + downLoadLength.ToString() + "b 合计" + showlength.ToString() + "M");
         if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork) {
             SureUpdate();
         } else if (Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork) {
-            LocalController.ShowPopUp("本次更新大小为：" + showlength.ToString() + "M，您当前为移动网络，请留意您的流量使用", SureUpdate, Cancle);
+            LocalController.ShowPopUp("本次更新大小为：" + showlength.ToString() + "M，您当前为移动网络，请留意您的流量使用", SureUpdate, Cancel);
         }
         updateContent_t.text = UpdateAsset.ins.updateInfo.upInfo;
     }
@@ -58,7 +58,7 @@ public class AndroidUpdateUI : MonoBehaviour {
         lastRecordTime = Time.time;
     }
 
-    private void Cancle() {
+    private void Cancel() {
         Application.Quit();
     }
 
@@ -82,24 +82,23 @@ public class AndroidUpdateUI : MonoBehaviour {
         if (!trigger) {
             if (!isDone) {
                 slider.value = http.progress;
-                string ss = (slider.value * 100).ToString("0.0") + "%";
-                protressText.text = ss;
+                progressText.text = (slider.value * 100).ToString("0.0") + "%";
                 if (error) {
                     LocalController.ShowPopUp("连接失败，重新连接", SureUpdate, null);
                     trigger = true;
                 }
                 if (Time.time - lastRecordTime > 1) {
                     lastRecordTime = Time.time;
-                    float xxx = http.progress - lastRecordprogress;
+                    float progressDelta = http.progress - lastRecordprogress;
                     lastRecordprogress = http.progress;
 
-                    long speed = (long)(xxx * downLoadLength);
-                    loadSpeed.text = ((int)(speed / 1024)).ToString() + "k/s";
+                    long speed = (long)(progressDelta * downLoadLength);
+                    loadSpeed.text = (speed / 1024).ToString() + "k/s";
                 }
             } else if (isDone) {
                 trigger = true;
                 LocalController.ShowMessage("下载完成");
-                protressText.text = "100%";
+                progressText.text = "100%";
                 slider.value = 1;
                 Apply();
             }

@@ -37,7 +37,6 @@ public partial class DownLoad {
         this.savePath = savePath;
         txt = null;
         error = null;
-        string tempPath = savePath;
         string parent = Directory.GetParent(savePath).FullName;
         if (!canContinue && File.Exists(savePath)) {
             File.Delete(savePath);
@@ -47,7 +46,7 @@ public partial class DownLoad {
             Directory.CreateDirectory(parent);
         }
         thread = new Thread(() => {
-            FileStream fileStream = new FileStream(tempPath, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fileStream = new FileStream(savePath, FileMode.OpenOrCreate, FileAccess.Write);
             nowLength = fileStream.Length;
             long totalLength = GetLength(url + (url.Contains("?") ? "&" : "?") + DateTime.Now.ToString());
             Stream ns = null;
@@ -109,10 +108,10 @@ public partial class DownLoad {
         try {
             if (txt == null) {
                 FileStream fs = new FileStream(savePath, FileMode.Open);
-                byte[] btyes = new byte[fs.Length];
-                fs.Read(btyes, 0, (int)fs.Length);
+                byte[] bytes = new byte[fs.Length];
+                fs.Read(bytes, 0, (int)fs.Length);
                 fs.Close();
-                txt = Encoding.UTF8.GetString(btyes);
+                txt = Encoding.UTF8.GetString(bytes);
             }
             return txt;
         } catch (IOException e) {

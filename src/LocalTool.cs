@@ -8,11 +8,11 @@ public static class LocalTool
     /// </summary>
     public static Transform FindFormatLocal(this Transform transform, string path)
     {
-        string[] ss = path.Split('/');
+        string[] names = path.Split('/');
         Transform t = transform;
-        foreach (var item in ss)
+        foreach (var name in names)
         {
-            t = t.Find(item);
+            t = t.Find(name);
         }
 
         return t;

@@ -20,7 +20,7 @@ public class PhoneCameraManager : MonoBehaviour
 
     [HideInInspector]
     public RawImage showImage;
-    System.Action c0;
+    System.Action showBack;
     BackTexture2D backT2;
     System.Action<string> backPath;
     public static PhoneCameraManager Ins()
@@ -40,11 +40,11 @@ public class PhoneCameraManager : MonoBehaviour
     /// Android only; other platforms do nothing here, and the callbacks fire only when the native
     /// side answers.
     /// </summary>
-    public void openalbum(System.Action c0, RawImage image)
+    public void openalbum(System.Action showBack, RawImage image)
     {
         {
             showImage = image;
-            this.c0 = c0;
+            this.showBack = showBack;
             Debug.Log("点击获取手机相册");
             if (Application.platform == RuntimePlatform.Android)
             {
@@ -103,17 +103,17 @@ public class PhoneCameraManager : MonoBehaviour
     }
 
     //IOS获取图片的方式，安卓按路径回调时也走这里
-    public void Message(string filenName)
+    public void Message(string fileName)
     {
-        Debug.Log("IOS获取到的图片名字 = " + filenName);
+        Debug.Log("IOS获取到的图片名字 = " + fileName);
         // Throws if no path callback was registered through the backPath overloads.
-        backPath(filenName);
+        backPath(fileName);
     }
 
     IEnumerator HttpGetTexture(string url)
     {
-        string path2 = "file://" + Application.persistentDataPath + "/" + url;
-        WWW www = new WWW(path2);//自动的异步加载的方法
+        string fileUrl = "file://" + Application.persistentDataPath + "/" + url;
+        WWW www = new WWW(fileUrl);//自动的异步加载的方法
         // This loop spins on the main thread until the download finishes, blocking the frame.
         while (!www.isDone)//判断是否加载完毕
         {
@@ -126,9 +126,9 @@ public class PhoneCameraManager : MonoBehaviour
             showImage.texture = www.texture;
         }
         Debug.Log("获取到图片的大小   " + www.bytes.Length);
-        if (c0 != null)
+        if (showBack != null)
         {
-            c0();
+            showBack();
         }
         www.Dispose();
 
@@ -159,15 +159,15 @@ public class PhoneCameraManager : MonoBehaviour
     }
     IEnumerator LoadImage(string imagePath)
     {
-        string path2 = "";
+        string url = "";
         if (Application.platform == RuntimePlatform.Android)
         {
             // Android returns an absolute path, while iOS names a file under persistentDataPath.
-            path2 = "file://" + imagePath;
+            url = "file://" + imagePath;
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            path2 = "file://" + Application.persistentDataPath + "/" + imagePath;
+            url = "file://" + Application.persistentDataPath + "/" + imagePath;
         }
         else
         {
@@ -176,7 +176,7 @@ public class PhoneCameraManager : MonoBehaviour
 
 
         Debug.Log("加载相册图片" + imagePath);
-        WWW www = new WWW(path2);//自动的异步加载的方法
+        WWW www = new WWW(url);//自动的异步加载的方法
         yield return www;
         // The extra fixed-update wait delays use of the texture by one physics step.
         yield return new WaitForFixedUpdate();
@@ -193,10 +193,10 @@ public class PhoneCameraManager : MonoBehaviour
                 // Each callback is cleared after use so a later pick cannot fire a stale one.
                 showImage = null;
             }
-            if (c0 != null)
+            if (showBack != null)
             {
-                c0();
-                c0 = null;
+                showBack();
+                showBack = null;
             }
             if (backT2 != null)
             {

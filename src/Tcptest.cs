@@ -76,11 +76,11 @@ public class Tcptest : MonoBehaviour {
         /// <summary>
         /// Receive buffer of 256 KiB; a message bigger than this cannot be assembled.
         /// </summary>
-        public byte[] data = new byte[maxBit];
+        public byte[] data = new byte[maxSize];
         public int startIndex;
-        static int maxBit = 1024 * 256;
+        static int maxSize = 1024 * 256;
         public void Clear() {
-            data = new byte[maxBit];
+            data = new byte[maxSize];
         }
         public int RemainSize {
             get {
@@ -116,16 +116,16 @@ public class Tcptest : MonoBehaviour {
             }//死循环当消息数据不全时退出
         }
 
-        public static byte[] PackData(string countent) {
-            byte[] contentBytes = Encoding.UTF8.GetBytes(countent);
+        public static byte[] PackData(string content) {
+            byte[] contentBytes = Encoding.UTF8.GetBytes(content);
             // Frame is a 4-byte length followed by the UTF-8 bytes, so "abc" becomes 7 bytes.
             byte[] bytes = BitConverter.GetBytes(contentBytes.Length)
                 .Concat(contentBytes).ToArray();
             // Rejects frames bigger than the receive buffer a peer of this class can hold.
-            if (bytes.Length > maxBit)
+            if (bytes.Length > maxSize)
             {
-                Debug.Log("超出最大发送值  " + bytes.Length + " 客户端最大允许    " + maxBit);
-                throw new ArgumentOutOfRangeException("countent");
+                Debug.Log("超出最大发送值  " + bytes.Length + " 客户端最大允许    " + maxSize);
+                throw new ArgumentOutOfRangeException("content");
             }
             return bytes;
         }

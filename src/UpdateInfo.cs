@@ -6,9 +6,6 @@ public class UpdateInfo
     public string notice = "服务器维护中，维护时间：6：00 - 8：00";
     public int canPlay = 1;
     public int AndroidUpdateNotice;
-    /// <summary>
-    /// 1024*10 is 10240.
-    /// </summary>
     public int AndroidMinNotice = 1024*10;
     public int IOSUpdateNotice;
     public int IOSMinNotice = 1024*10;
