@@ -15,43 +15,43 @@ public class AnimatorController : MonoBehaviour
     /// </summary>
     public void SetFloat(string parameter = "key,value")
     {
-        char[] c = new char[] { ',', ';' };
-        var pas = parameter.Split(c);
-        string key = pas[0];
+        char[] separators = new char[] { ',', ';' };
+        var parts = parameter.Split(separators);
+        string key = parts[0];
         // The value goes through Convert, which follows the current culture, so decimal separators
         // depend on locale; a missing value throws.
-        float value = (float)System.Convert.ToDouble(pas[1]);
+        float value = (float)System.Convert.ToDouble(parts[1]);
         Debug.Log(key + " " + value.ToString());
         // Every animator receives the same parameter.
-        foreach (var i in animators)
+        foreach (var animator in animators)
         {
-            i.SetFloat(key, value);
+            animator.SetFloat(key, value);
         }
     }
 
     public void SetInt(string parameter = "key,value")
     {
-        char[] c = new char[] { ',', ';' };
-        var pas = parameter.Split(c);
-        string key = pas[0];
-        int value = (int)System.Convert.ToInt32(pas[1]);
+        char[] separators = new char[] { ',', ';' };
+        var parts = parameter.Split(separators);
+        string key = parts[0];
+        int value = System.Convert.ToInt32(parts[1]);
         Debug.Log(key + " " + value.ToString());
-        foreach (var i in animators)
+        foreach (var animator in animators)
         {
-            i.SetInteger(key, value);
+            animator.SetInteger(key, value);
         }
     }
 
     public void SetBool(string parameter = "key,value")
     {
-        char[] c = new char[] { ',', ';' };
-        var pas = parameter.Split(c);
-        string key = pas[0];
-        bool value = (bool)System.Convert.ToBoolean(pas[1]);
+        char[] separators = new char[] { ',', ';' };
+        var parts = parameter.Split(separators);
+        string key = parts[0];
+        bool value = System.Convert.ToBoolean(parts[1]);
         Debug.Log(key + " " + value.ToString());
-        foreach (var i in animators)
+        foreach (var animator in animators)
         {
-            i.SetBool(key, value);
+            animator.SetBool(key, value);
         }
     }
 
@@ -60,13 +60,13 @@ public class AnimatorController : MonoBehaviour
     /// </summary>
     public void SetTrigger(string parameter = "key,value")
     {
-        char[] c = new char[] { ',', ';' };
-        var pas = parameter.Split(c);
-        string key = pas[0];
+        char[] separators = new char[] { ',', ';' };
+        var parts = parameter.Split(separators);
+        string key = parts[0];
         Debug.Log(key);
-        foreach (var i in animators)
+        foreach (var animator in animators)
         {
-            i.SetTrigger(key);
+            animator.SetTrigger(key);
         }
     }
 

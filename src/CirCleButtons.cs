@@ -58,8 +58,8 @@ public class CirCleButtons : MonoBehaviour, IDragHandler, IEndDragHandler
         transform.localEulerAngles = new Vector3(0, 0, 0);
         // With angle 12 this gives 30 items; an angle that does not divide 360 leaves a gap, and
         // angle 0 divides by zero.
-        int count2 = (int)(360 / angle);
-        Debug.Log("旋转次数： " + count2);
+        int itemCount = (int)(360 / angle);
+        Debug.Log("旋转次数： " + itemCount);
 
         ts[0].gameObject.name = "img0";
         ts[0].localPosition = new Vector3(0, r, 0);
@@ -67,15 +67,15 @@ public class CirCleButtons : MonoBehaviour, IDragHandler, IEndDragHandler
         // Items are moved out to the parent so rotating this transform does not carry the ones
         // already placed.
         ts[0].SetParent(transform.parent);
-        for (int i = 0; i < count2-1; i++)
+        for (int i = 0; i < itemCount-1; i++)
         {
-            var nn = Instantiate(Item);
-            ts.Add(nn);
-            nn.SetParent(transform);
-            nn.localPosition = new Vector3(0, r, 0);
-            nn.localEulerAngles = new Vector3(0, 0, 0);
+            var newItem = Instantiate(Item);
+            ts.Add(newItem);
+            newItem.SetParent(transform);
+            newItem.localPosition = new Vector3(0, r, 0);
+            newItem.localEulerAngles = new Vector3(0, 0, 0);
 
-            nn.gameObject.name = "img" + (i + 1).ToString();
+            newItem.gameObject.name = "img" + (i + 1).ToString();
             // Each new item is placed at (0, r) while this transform is rotated, so detaching it
             // keeps its world position on the circle, one step further clockwise.
             transform.localEulerAngles -= new Vector3(0, 0, angle);
@@ -87,18 +87,18 @@ public class CirCleButtons : MonoBehaviour, IDragHandler, IEndDragHandler
         // unrotated.
         transform.localEulerAngles = Vector3.zero;
         var index = 0;
-        foreach(var l in ts)
+        foreach(var button in ts)
         {
-            l.SetParent(transform);
+            button.SetParent(transform);
             Debug.Log(strs[index]);
-            l.Find("Text").GetComponent<Text>().text= l.Find("chooseText").GetComponent<Text>().text = strs[index];
+            button.Find("Text").GetComponent<Text>().text= button.Find("chooseText").GetComponent<Text>().text = strs[index];
             index++;
             // Labels repeat cyclically: with 30 items and 5 strings each label appears 6 times.
             if (index >= strs.Count)
                 index = 0;
 
-            l.GetComponent<MyToggle>().index = "worldcircleButton";
-            l.GetComponent<MyToggle>().isOn = false;
+            button.GetComponent<MyToggle>().index = "worldcircleButton";
+            button.GetComponent<MyToggle>().isOn = false;
         }
         // The first item, straight above the centre, starts selected.
         ts[0].GetComponent<MyToggle>().isOn = true;
@@ -126,12 +126,12 @@ public class CirCleButtons : MonoBehaviour, IDragHandler, IEndDragHandler
             eventData.position,
             null,
             out resultPos);
-        float r = eventData.position.x - lastpos.x;
+        float dx = eventData.position.x - lastpos.x;
         lastpos = eventData.position;
         target.position = eventData.position;
         // Horizontal pixel movement is scaled by screen width against 1080, so a 20 px drag on a
         // 1080-wide screen turns the ring 1 degree; dragging right turns it clockwise.
-        transform.localEulerAngles-= new Vector3(0, 0, r/20/(Screen.width/1080f));
+        transform.localEulerAngles-= new Vector3(0, 0, dx/20/(Screen.width/1080f));
     }
 
     public void OnEndDrag(PointerEventData eventData)

@@ -108,10 +108,10 @@ public class CircleCreate : MonoBehaviour {
         g = new GameObject(num.ToString());
         g.transform.SetParent(gridRect);
         g.transform.localPosition = new Vector3(0, -height / 2);
-        SwanItems();
+        SpawnItems();
     }
 
-    private void SwanItems() {
+    private void SpawnItems() {
         List<Transform> list = new List<Transform>();
         for (int i = 0; i < gridRect.childCount; i++) {
             list.Add(gridRect.GetChild(i));

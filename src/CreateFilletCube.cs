@@ -113,24 +113,24 @@ public class CreateFilletCube : MonoBehaviour
         m_triangle = new int[GetTriangleCount() * 3];
         yield return null;
         // One ring holds (sizeX+sizeZ)*2 vertices, e.g. 2,1 gives 6.
-        int circleVetexCount = (sizeX + sizeZ) * 2;
+        int circleVertexCount = (sizeX + sizeZ) * 2;
         //三角形索引
         int v = 0;
         int index = 0;
         for (int y = 0; y < sizeY; y++)
         {
             //sizeX + sizeZ 代表圈数
-            for (int i = 0; i < circleVetexCount; i++)
+            for (int i = 0; i < circleVertexCount; i++)
             {
-                //k k+1 ……   中点…… k+circleVetexCount,k+circleVetexCount+1
-                SetQuad(m_triangle, index, v, v + 1, v + circleVetexCount, v + circleVetexCount + 1, circleVetexCount);
+                //k k+1 ……   中点…… k+circleVertexCount,k+circleVertexCount+1
+                SetQuad(m_triangle, index, v, v + 1, v + circleVertexCount, v + circleVertexCount + 1, circleVertexCount);
                 v++;
                 index += 6;
             }
         }
 
         // v now points at the start of the top ring, where the top cap begins.
-        GenerateTop(v, index, circleVetexCount);
+        GenerateTop(v, index, circleVertexCount);
     }
 
     /// <summary>

@@ -45,12 +45,12 @@ public class DebugHelper : MonoBehaviour {
         foreach (var item in strs) {
             all += item + "\r\n";
         }
-        RectTransform xxx = logInfoText.GetComponent<RectTransform>();
-        RectTransform yyy = logInfoText.transform.parent.GetComponent<RectTransform>();
+        RectTransform textRect = logInfoText.GetComponent<RectTransform>();
+        RectTransform viewRect = logInfoText.transform.parent.GetComponent<RectTransform>();
         logInfoText.text = all;
         logInfoText.GetComponent<ContentSizeFitter>().SetLayoutVertical();
-        LayoutRebuilder.ForceRebuildLayoutImmediate(xxx);
-        logInfoText.transform.localPosition = new Vector3(0, xxx.sizeDelta.y - yyy.sizeDelta.y / 2);
+        LayoutRebuilder.ForceRebuildLayoutImmediate(textRect);
+        logInfoText.transform.localPosition = new Vector3(0, textRect.sizeDelta.y - viewRect.sizeDelta.y / 2);
         transform.SetAsLastSibling();
     }
 

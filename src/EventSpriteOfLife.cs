@@ -19,19 +19,18 @@ public class EventSpriteOfLife : MonoBehaviour
     static List<MethodInfo> methods = new List<MethodInfo>();
     public void SetClass(object obj, Type t)
     {
-        FieldInfo[] infos = t.GetFields();
         methods = new List<MethodInfo>(t.GetMethods());
         // If no Awake exists, awake is null and calling onAwakeAct later throws.
-        var awake = methods.Find(go => go.Name == "Awake");
+        var awake = methods.Find(m => m.Name == "Awake");
         onAwakeAct = () =>
         {
             awake.Invoke(obj, null);
         };
         
         // Invokes Awake right away, on top of the deferred call through onAwakeAct.
-        if (methods.Find(go => go.Name == "Awake") != null)
+        if (awake != null)
         {
-            methods.Find(go => go.Name == "Awake").Invoke(obj, null);
+            awake.Invoke(obj, null);
         }
     }
     void Awake()

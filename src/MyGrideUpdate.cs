@@ -59,7 +59,7 @@ public class MyGrideUpdate : MonoBehaviour
                 for (int i = 0; i < transform.childCount; i++)
                 {
                     //这个开关用于生成时才刷新排列
-                    if (RemoveHide == true)
+                    if (RemoveHide)
                     {
                         if (transform.GetChild(i).gameObject.activeSelf)
                         {
@@ -235,7 +235,7 @@ public class MyGrideUpdate : MonoBehaviour
                 // spacing.y works as a top pad and pushes the first row down.
                 y -= spacing.y;
             //遍历所有的节点
-            int a = 0;
+            int row = 0;
             foreach (Transform item in objs)
             {
                 if (MoreLine)
@@ -250,10 +250,10 @@ public class MyGrideUpdate : MonoBehaviour
                     //按照ScrollView格式化
                     if (itemSize)
                     {
-                        a = count / onceLineCount;
+                        row = count / onceLineCount;
                       // With item sizing, row a is placed from its index: its centre is a full
                       // rows plus half a row below starty, plus the gaps.
-                      y=  starty - (a*child0y + child0y / 2.0f) - spacing.y - a * disY;
+                      y=  starty - (row*child0y + child0y / 2.0f) - spacing.y - row * disY;
                     }
 
                 }
@@ -274,7 +274,7 @@ public class MyGrideUpdate : MonoBehaviour
                 switch (startType)
                 {
                     case Direction.Center:
-                        x += (disX );
+                        x += disX;
                         //按照ScrollView格式化 加上自己的一半
                         if (itemSize&&count<objs.Count)
                         {
@@ -282,7 +282,7 @@ public class MyGrideUpdate : MonoBehaviour
                         }
                         break;
                     case Direction.leftToRinght:
-                        x += (disX );
+                        x += disX;
                         if (itemSize && count < objs.Count)
                         {
                             x += objs[count].GetComponent<RectTransform>().sizeDelta.x / 2;
@@ -290,7 +290,7 @@ public class MyGrideUpdate : MonoBehaviour
                         }
                         break;
                     case Direction.rightToLeft:
-                        x -= (disX);
+                        x -= disX;
                         if (itemSize && count < objs.Count)
                         {
                             x -= objs[count].GetComponent<RectTransform>().sizeDelta.x / 2;
@@ -398,7 +398,7 @@ public class MyGrideUpdate : MonoBehaviour
                         }
                         else
                         {
-                            y += (disY);
+                            y += disY;
                         }
                         break;
                     case Direction.leftToRinght:
@@ -423,7 +423,7 @@ public class MyGrideUpdate : MonoBehaviour
                         }
                         else
                         {
-                            y += (disY);
+                            y += disY;
                         }
                         break;
                     case Direction.rightToLeft:
@@ -433,7 +433,7 @@ public class MyGrideUpdate : MonoBehaviour
                         }
                         else
                         {
-                            y -= (disY);
+                            y -= disY;
                         }
                         break;
                     default:
@@ -506,7 +506,7 @@ public class MyGrideUpdate : MonoBehaviour
                     }
                     all -= disX;
                     all += spacing.x * 2;
-                    rt.sizeDelta = rt.sizeDelta = new Vector2(all, t0.sizeDelta.y + spacing.y * 2);
+                    rt.sizeDelta = new Vector2(all, t0.sizeDelta.y + spacing.y * 2);
                 }
 
             }
@@ -570,9 +570,7 @@ public class MyGrideUpdate : MonoBehaviour
                 //有多少排array/onceline 加1的情况
                 if (itemSize)
                 {
-                    float x = 0;
-
-                    x = objs[0].GetComponent<RectTransform>().sizeDelta.x * onceLineCount;
+                    float x = objs[0].GetComponent<RectTransform>().sizeDelta.x * onceLineCount;
                     //计算行数
                     int hang = (objs.Count - 1) / onceLineCount + 1;
                     if (objs.Count == 0)
@@ -592,8 +590,7 @@ public class MyGrideUpdate : MonoBehaviour
                     all += disX * (onceLineCount);
                     all += spacing.x * 2;
 
-                    float h = 0;
-                    h = hang * Mathf.Abs(disY) + spacing.y * 2;
+                    float h = hang * Mathf.Abs(disY) + spacing.y * 2;
                     rt.sizeDelta = new Vector2(all, h);
                 }
             }

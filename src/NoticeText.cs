@@ -9,7 +9,7 @@ public class NoticeText : MonoBehaviour
     public int round = 1;
     public float speed = -100;
     public bool isRun;
-    float parx;
+    float parentWidth;
     RectTransform selfRect;
     int nowRound;
     void Awake()
@@ -17,7 +17,7 @@ public class NoticeText : MonoBehaviour
         selfRect = transform.GetComponent<RectTransform>();
         // Parent width is read once here; a later resize of the parent is not seen by the end
         // check.
-        parx = transform.parent.GetComponent<RectTransform>().sizeDelta.x;
+        parentWidth = transform.parent.GetComponent<RectTransform>().sizeDelta.x;
     }
     public void Get(string str)
     {
@@ -36,7 +36,7 @@ public class NoticeText : MonoBehaviour
     {
         // The text is fully off screen once its left edge is a whole text width beyond the
         // parent's left edge.
-        if (transform.localPosition.x > -parx / 2 - selfRect.sizeDelta.x)
+        if (transform.localPosition.x > -parentWidth / 2 - selfRect.sizeDelta.x)
         {
             // Per-frame step of speed/50; the default -100 moves 2 units left per frame.
             transform.localPosition += new Vector3(speed, 0) / 50;

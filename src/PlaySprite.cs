@@ -14,7 +14,7 @@ public class PlaySprite : MonoBehaviour
     public bool Add;
     float starttime;
     float now;
-    int x;
+    int frame;
     public bool OnFinishHide;
 
     bool change;
@@ -33,7 +33,7 @@ public class PlaySprite : MonoBehaviour
         starttime = Time.time;
         // Starting one interval back lets the first frame show as soon as playdelay has passed.
         now = Time.time - speed;
-        x = 0;
+        frame = 0;
         // Without a playdelay frame 0 shows right away at enable, then Update steps on every speed
         // seconds.
         if (playdelay <= 0)
@@ -47,7 +47,7 @@ public class PlaySprite : MonoBehaviour
 
         // Past the last frame, OnFinishHide hides all frames and takes priority over both loop and
         // the callback.
-        if (x >= objs.Count)
+        if (frame >= objs.Count)
         {
             if (OnFinishHide)
             {
@@ -60,23 +60,23 @@ public class PlaySprite : MonoBehaviour
             }
             if (loop)
             {
-                x = 0;
+                frame = 0;
                 if (Add)
                 {
                     for (int i = 0; i < objs.Count; i++)
                     {
                         objs[i].gameObject.SetActive(false);
                     }
-                    // x is -1 so the increment after this call makes the next frame 0, leaving one
+                    // frame is -1 so the increment after this call makes the next frame 0, leaving one
                     // blank interval.
-                    x = -1;
+                    frame = -1;
                     return;
                 }
 
             }
             else
             {
-                // The end callback keeps firing on every later tick, because x keeps growing.
+                // The end callback keeps firing on every later tick, because frame keeps growing.
                 if (back != null)
                 {
                     back();
@@ -94,7 +94,7 @@ public class PlaySprite : MonoBehaviour
             }
         }
 
-        objs[x].gameObject.SetActive(true);
+        objs[frame].gameObject.SetActive(true);
 
     }
     void Update()
@@ -109,7 +109,7 @@ public class PlaySprite : MonoBehaviour
             Choose();
             // Increments after Choose, so Choose shows the current index and the next tick shows
             // the following one.
-            x++;
+            frame++;
         }
     }
 

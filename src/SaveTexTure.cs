@@ -68,9 +68,9 @@ public class SaveTexTure : MonoBehaviour
     {
         Texture2D t2d = new Texture2D((int)spr.rect.width, (int)spr.rect.height);
         // GetPixels needs the sheet texture to be readable in its import settings.
-        Color[] c = spr.texture.GetPixels((int)spr.textureRect.x, (int)spr.textureRect.y, (int)spr.textureRect.width, (int)spr.textureRect.height);
-        Debug.Log(c.ToString());
-        t2d.SetPixels(c);
+        Color[] pixels = spr.texture.GetPixels((int)spr.textureRect.x, (int)spr.textureRect.y, (int)spr.textureRect.width, (int)spr.textureRect.height);
+        Debug.Log(pixels.ToString());
+        t2d.SetPixels(pixels);
         t2d.Apply();
         ri.texture = t2d;
     }

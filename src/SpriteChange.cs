@@ -93,7 +93,7 @@ public class SpriteChange : MonoBehaviour
         }
         else
         {
-            upSize = upSize == true ? false : true;
+            upSize = !upSize;
         }
     }
 
